@@ -6,6 +6,7 @@ using Tables;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
+using Vector3 = UnityEngine.Vector3;
 
 public class GamingUI : MonoBehaviour
 {

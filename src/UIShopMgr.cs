@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class UIShopMgr
+public class UIShopMgr : IWinSystem
 {
 
     #region 单例模式
@@ -14,11 +14,10 @@ public class UIShopMgr
     private static UIShopMgr _instance;
 
     /// <summary>
-    /// The constructor runs Initial, so the first Instance access loads the panel and the shop
-    /// table.
+    /// Public for WinVHSysMgr, which creates this at boot; the panel and the shop table load on
+    /// the first ShowUI.
     /// </summary>
-    private UIShopMgr() {
-        Initial();
+    public UIShopMgr() {
     }
     
     public static UIShopMgr Instance
@@ -33,6 +32,11 @@ public class UIShopMgr
         }
     }
     #endregion
+
+    public WinVHName WinName { get { return WinVHName.ShopUI; } }
+
+    // The copy WinVHSysMgr made becomes the singleton, so both paths drive one shop.
+    public void Start() { _instance = this; }
 
     /// <summary>
     /// 商店物品数据列表

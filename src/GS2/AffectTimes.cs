@@ -1,0 +1,6 @@
+/// <summary>
+/// Passed along with affect data; no affect reads it yet.
+/// </summary>
+public class AffectTimes
+{
+}

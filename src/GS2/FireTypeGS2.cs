@@ -1,0 +1,7 @@
+public enum FireTypeGS2
+{
+    None,
+    PlayerFire,
+    Allways,
+    Auto,
+}

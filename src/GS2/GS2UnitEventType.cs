@@ -1,0 +1,4 @@
+public enum GS2UnitEventType
+{
+    ShooterFire,
+}

@@ -1,0 +1,4 @@
+public interface ICaAttr
+{
+    string GetNameAttr();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// An affect that can veto a shooter's volley.
+/// </summary>
+public interface ICanFire
+{
+    bool ICanFire();
+}

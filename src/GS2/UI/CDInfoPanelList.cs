@@ -1,0 +1,39 @@
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GS2.UI
+{
+    /// <summary>
+    /// Shows the fields of the selected config, and of a unit config's affects.
+    /// </summary>
+    public class CDInfoPanelList : MonoBehaviour
+    {
+        public Text infoText;
+        BaseConfigData curCD;
+
+        public void SetCD(BaseConfigData cd)
+        {
+            curCD = cd;
+            StringBuilder sb = new StringBuilder();
+            AppendFields(sb, cd);
+            UnitConfigData unitCD = cd as UnitConfigData;
+            if (unitCD != null)
+            {
+                foreach (AffectConfigData affectCD in unitCD.affectCDs)
+                    AppendFields(sb.AppendLine(), affectCD);
+            }
+            infoText.text = sb.ToString();
+        }
+
+        static void AppendFields(StringBuilder sb, BaseConfigData cd)
+        {
+            foreach (FieldInfo field in cd.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (field.Name != "affectCDs")
+                    sb.AppendLine(field.Name + ": " + field.GetValue(cd));
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Tables
+{
+    /// <summary>
+    /// Load-error handler of a table file.
+    /// </summary>
+    public delegate void TableFileExceptionDelegate(TableFileExceptionType type, params string[] args);
+}

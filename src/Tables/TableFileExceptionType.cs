@@ -1,0 +1,8 @@
+namespace Tables
+{
+    public enum TableFileExceptionType
+    {
+        HeadLineNull,
+        MetaLineNull,
+    }
+}

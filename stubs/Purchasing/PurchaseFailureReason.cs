@@ -1,0 +1,5 @@
+// Stand-in for Unity IAP's PurchaseFailureReason.
+namespace UnityEngine.Purchasing
+{
+    public enum PurchaseFailureReason { PurchasingUnavailable }
+}

@@ -1,0 +1,20 @@
+// Stand-in for Unity's Behaviour: a component that can be enabled or disabled.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        bool _enabled = true;
+
+        public bool enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                if (_enabled == value) return;
+                _enabled = value;
+                if (this is MonoBehaviour mb) World.OnEnabledChanged(mb);
+            }
+        }
+        public bool isActiveAndEnabled { get { return _enabled && _gameObject != null && _gameObject.activeInHierarchy; } }
+    }
+}
