@@ -1,10 +1,34 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
-// Every test starts on an empty world: the game is full of static singletons.
+// Every test starts on an empty world: the game is full of static singletons. The engine logs exceptions thrown by game
+// scripts instead of throwing them, so a test fails when one was logged, unless it expects it.
 public abstract class GameTest : IDisposable
 {
-    protected GameTest() { UnityHost.Reset(); }
+    readonly TextWriter console = Console.Out;
+    protected readonly List<string> Log = new List<string>();
+    protected bool ExceptionsExpected;
 
-    public virtual void Dispose() { UnityHost.Reset(); }
+    protected GameTest()
+    {
+        UnityHost.Reset();
+        Console.SetOut(new LogWriter(this));
+    }
+
+    public virtual void Dispose()
+    {
+        Console.SetOut(console);
+        UnityHost.Reset();
+        string thrown = Log.Find(l => l.StartsWith("Exception: "));
+        if (thrown != null && !ExceptionsExpected) throw new Exception("A game script threw: " + thrown);
+    }
+
+    class LogWriter : StringWriter
+    {
+        readonly GameTest test;
+        public LogWriter(GameTest test) { this.test = test; }
+        public override void WriteLine(string value) { test.Log.Add(value); test.console.WriteLine(value); }
+    }
 }
