@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GameHttps;
 using Newtonsoft.Json;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Full leaderboard of one level: the ranked rows in a loop list of RankListItem, the player's own entry in MyRank.
@@ -13,25 +12,17 @@ public class RankList : MonoBehaviour
     public GameObject itemPrefab;
     private VerticalLoopListRenderer listRenderer;
     private MyRank myRank;
-    private Button closeBtn;
 
     private void Awake()
     {
         listRenderer = GetComponentInChildren<VerticalLoopListRenderer>();
         myRank = transform.Find("MyRank").GetComponent<MyRank>();
-        closeBtn = transform.Find("CloseBtn").GetComponent<Button>();
-        closeBtn.onClick.AddListener(OnClose);
         listRenderer.InitRendererList(null, null, itemPrefab);
     }
 
     public void ShowUI()
     {
         gameObject.SetActive(true);
-    }
-
-    private void OnClose()
-    {
-        gameObject.SetActive(false);
     }
 
     public void GetRankList(int levelId)

@@ -50,4 +50,25 @@ public class UtilityTests : GameTest
         Object.Destroy(go);
         UnityHost.Step(0.02f);
     }
+
+    [Fact]
+    public void ConsoleProLinesCarryTheirFilterAndWatchTags()
+    {
+        ConsoleProDebug.LogToFilter("hit wall", "Combat");
+        ConsoleProDebug.Watch("hp", "3");
+        Assert.Contains("hit wall\nCPAPI:{\"cmd\":\"Filter\" \"name\":\"Combat\"}", Log);
+        Assert.Contains("hp : 3\nCPAPI:{\"cmd\":\"Watch\" \"name\":\"hp\"}", Log);
+    }
+
+    [Fact]
+    public void ModifyChildNameRenamesChildrenBySiblingOrder()
+    {
+        var root = new GameObject("Lines");
+        Prefabs.Child(root, "b");
+        Prefabs.Child(root, "a");
+        root.AddComponent<ModifyChildName>();
+        root.SendMessage("ChangeIt"); // the context-menu command
+        Assert.Equal("Line_1", root.transform.GetChild(0).name);
+        Assert.Equal("Line_2", root.transform.GetChild(1).name);
+    }
 }

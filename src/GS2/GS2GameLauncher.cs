@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using GameHttps;
 using UnityEngine;
 
 /// <summary>
@@ -10,6 +13,37 @@ public class GS2GameLauncher : MonoBehaviour
     public bool isTrack;
     public bool isShowTrack;
     public TrackType type;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void Start()
+    {
+        _ = GS2Runner.Instance;
+        GameDataLoader.LoadAll();
+        Debug.Log("GS2GameLauncher: tables loaded, " + LevelDataManagerCsv.instance.GetLevelDataList().Count + " levels, "
+            + SingleBase<ConfigDataManager>.Instance.units.Count + " unit configs; profile gold " + GamePlayerInfo.Instance.Gold);
+
+        foreach (Type t in ReflectionUtils2.GetDerivedTypes(typeof(ISystem), Assembly.GetExecutingAssembly()))
+        {
+            ((ISystem)Activator.CreateInstance(t)).Start();
+            Debug.Log("GS2GameLauncher: started " + t.Name);
+        }
+
+        // The loading screen stays up until the login is answered, then the main menu takes over.
+        GS2Runner.LoadPrefab("LoadingUI", obj => Instantiate(obj));
+        Https.Instance.Login(() =>
+        {
+            Debug.Log("GS2GameLauncher: token " + GameGlobal.token);
+            GS2Runner.LoadPrefab("MainUI", obj =>
+            {
+                Instantiate(obj);
+                LoadingUI.Instance.DestroyLoadingUI();
+            });
+        });
+    }
 }
 
 public enum TrackType

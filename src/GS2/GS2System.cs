@@ -29,8 +29,8 @@ public static class GS2System
     }
 
     /// <summary>
-    /// Loads the model, builds the unit (root, "Main" joint, model), gives it its config's affects,
-    /// puts it on the field, then calls back.
+    /// Loads the model, builds the unit (root, "Main" joint, model), puts it on the field,
+    /// gives it its config's affects, then calls back.
     /// </summary>
     public static void CreateUnit(UnitState state, Action<GSU> callback, Unit launcher)
     {
@@ -51,6 +51,9 @@ public static class GS2System
             unit.teamID = state.teamID;
             unit.unitPName = cd.pName;
             unit.actor = actor;
+            // On the field before its affects: they may look it up (HandleAffect), and a summon cap
+            // must not count its own unit.
+            SingletonBehaviour<FieldManager>.Instance.AddUnit(unit);
             for (int i = 0; i < cd.affectCDs.Count; i++)
             {
                 AddAffect(unit, new AffectData()
@@ -65,7 +68,6 @@ public static class GS2System
                     strs = new List<string>(),
                 });
             }
-            SingletonBehaviour<FieldManager>.Instance.AddUnit(unit);
             if (callback != null) callback(unit);
         });
     }

@@ -83,10 +83,17 @@ public class RankServerStandIn
             }
 
             var bytes = Encoding.UTF8.GetBytes(reply.ToJsonString());
-            ctx.Response.ContentType = "application/json; charset=utf-8";
-            ctx.Response.ContentLength64 = bytes.Length;
-            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            ctx.Response.Close();
+            try
+            {
+                ctx.Response.ContentType = "application/json; charset=utf-8";
+                ctx.Response.ContentLength64 = bytes.Length;
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                ctx.Response.Close();
+            }
+            catch (Exception)
+            {
+                return; // stopped while answering
+            }
         }
     }
 

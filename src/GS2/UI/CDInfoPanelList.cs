@@ -11,6 +11,7 @@ namespace GS2.UI
     public class CDInfoPanelList : MonoBehaviour
     {
         public Text infoText;
+        public ShooterGizmo gizmo;
         BaseConfigData curCD;
 
         public void SetCD(BaseConfigData cd)
@@ -22,7 +23,13 @@ namespace GS2.UI
             if (unitCD != null)
             {
                 foreach (AffectConfigData affectCD in unitCD.affectCDs)
+                {
                     AppendFields(sb.AppendLine(), affectCD);
+                    // A shooter on the field gets the muzzle handle, which writes its offset back.
+                    Unit gun = SingletonBehaviour<FieldManager>.Instance.units.Find(u => u.unitPName == unitCD.pName);
+                    if (affectCD is ShooterCommonAffectCD shooterCD && gun != null && gizmo != null)
+                        gizmo.Initial(gun, shooterCD);
+                }
             }
             infoText.text = sb.ToString();
         }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Vector3: a 3D vector value with Unity's operators and helpers.
 using System;
 using System.Globalization;
+using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
@@ -19,10 +20,11 @@ namespace UnityEngine
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
 
-        public float sqrMagnitude => x * x + y * y + z * z;
-        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+        // JSON holds the fields only (the track files), as with Unity's Json.NET converters.
+        [IgnoreDataMember] public float sqrMagnitude => x * x + y * y + z * z;
+        [IgnoreDataMember] public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         // Zero when too short to normalize, as in Unity.
-        public Vector3 normalized { get { float mag = magnitude; return mag > 1e-5f ? this / mag : zero; } }
+        [IgnoreDataMember] public Vector3 normalized { get { float mag = magnitude; return mag > 1e-5f ? this / mag : zero; } }
 
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
