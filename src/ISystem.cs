@@ -1,5 +1,5 @@
 /// <summary>
-/// A game system: the launcher creates one of each, calls Start at boot and Destroy at shutdown.
+/// A game system: the launcher creates one of each and calls Start at boot.
 /// </summary>
 public interface ISystem
 {

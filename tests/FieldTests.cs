@@ -14,19 +14,6 @@ public class FieldTests : GameTest
 {
     static readonly Vector3 Back = new Vector3(0, 0, -1);
     GamingUI gaming;
-    RankServerStandIn server;
-    readonly string url = GameHttps.Https.ServerUrl;
-
-    // The success screen uploads the time: it needs the rank server.
-    void Rank() => GameHttps.Https.ServerUrl = (server = new RankServerStandIn()).Start();
-
-    public override void Dispose()
-    {
-        server?.Stop();
-        GameHttps.Https.ServerUrl = url;
-        base.Dispose();
-    }
-
     // Level select's part: the field loaded, "UIGaming" opened, the intro over (AddPlayerBuff and the clock ran).
     Unit Play(int level, System.Action setup = null)
     {
@@ -75,7 +62,7 @@ public class FieldTests : GameTest
     [Fact]
     public void PlayerSpinsStartsAtStartMovesByJoystickFollowedByCameraAndReachesGoal()
     {
-        Rank();
+        StartRankServer();
         var player = Play(1);
         var body = player.GetComponent<Rigidbody>();
         Assert.Equal(new Vector3(0, 0, -10), player.transform.position);
@@ -196,7 +183,7 @@ public class FieldTests : GameTest
     public void DeathOpensTheModesScreenAndReturnsThePlayer(int level, string screen)
     {
         GamePlayerInfo.Instance.PlayerMaxCanPlayLevel = level;
-        Rank();
+        StartRankServer();
         var player = Play(level);
         var bombs = level == 10 ? gaming.GetCurrentRandomPlace().bombList.ToList() : null;
         Kill(player);
@@ -320,7 +307,7 @@ public class FieldTests : GameTest
         try
         {
             File.WriteAllText(file, "[]");
-            Rank();
+            StartRankServer();
             var player = Play(1, () => GS2GameLauncher.Instance.isTrack = true);
             var stick = Object.FindObjectOfType<Joystick>();
             stick.OnPointerDown(new PointerEventData(null) { position = new Vector2(0, 100) });

@@ -10,6 +10,8 @@ public abstract class GameTest : IDisposable
     readonly TextWriter console = Console.Out;
     protected readonly List<string> Log = new List<string>();
     protected bool ExceptionsExpected;
+    readonly string serverUrl = GameHttps.Https.ServerUrl;
+    RankServerStandIn rankServer;
 
     protected GameTest()
     {
@@ -20,10 +22,15 @@ public abstract class GameTest : IDisposable
     public virtual void Dispose()
     {
         Console.SetOut(console);
+        rankServer?.Stop();
+        GameHttps.Https.ServerUrl = serverUrl;
         UnityHost.Reset();
         string thrown = Log.Find(l => l.StartsWith("Exception: "));
         if (thrown != null && !ExceptionsExpected) throw new Exception("A game script threw: " + thrown);
     }
+
+    // The rank server on loopback, the game's server setting pointed at it (the success screen uploads the time).
+    protected void StartRankServer() { GameHttps.Https.ServerUrl = (rankServer = new RankServerStandIn()).Start(); }
 
     class LogWriter : StringWriter
     {

@@ -228,6 +228,7 @@ public class HudTests : GameTest
     {
         GamePlayerInfo.Instance.Tutorial3 = 1;
         GamePlayerInfo.Instance.PlayerMaxCanPlayLevel = 10;
+        StartRankServer();
         Play(10);
         Assert.True(ui.BossHpTrans.gameObject.activeSelf);
         Assert.Equal("病毒王", ui.BossName.text);

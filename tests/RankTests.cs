@@ -13,13 +13,11 @@ using Object = UnityEngine.Object;
 
 public class RankTests : GameTest
 {
-    static readonly string url = Https.ServerUrl;
-    readonly RankServerStandIn server = new RankServerStandIn();
 
     public RankTests()
     {
         GameDataLoader.LoadAll();
-        Https.ServerUrl = server.Start();
+        StartRankServer();
         GameGlobal.token = GameGlobal.nickName = null;
         GameGlobal.isUpName = false;
         GameGlobal.CurrentLevelID = GameGlobal.GameMode = 1;
@@ -27,8 +25,6 @@ public class RankTests : GameTest
 
     public override void Dispose()
     {
-        server.Stop();
-        Https.ServerUrl = url;
         Https.TimeoutSeconds = 10f;
         base.Dispose();
     }

@@ -8,19 +8,12 @@ using Object = UnityEngine.Object;
 
 public class ResultsTests : GameTest
 {
-    readonly RankServerStandIn server = new RankServerStandIn();
     GamingUI gaming;
-
-    public override void Dispose()
-    {
-        server.Stop();
-        base.Dispose();
-    }
 
     // Level `level` started as level select starts it, with the success screen's grade clips, coin labels and "MainUI".
     void Level(int level)
     {
-        Https.ServerUrl = server.Start();
+        StartRankServer();
         LevelFixture.Build(level);
         var s = Resources.Load<GameObject>("UISuccess").GetComponent<SuccessUI>();
         foreach (GameObject g in new[] { s.BObj, s.AObj, s.SObj, s.SSObj, s.SSSObj })

@@ -6,12 +6,7 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-    static readonly string url = Https.ServerUrl;
-    readonly RankServerStandIn server = new RankServerStandIn();
-
-    public StartTests() { Https.ServerUrl = server.Start(); }
-
-    public override void Dispose() { server.Stop(); Https.ServerUrl = url; base.Dispose(); }
+    public StartTests() { StartRankServer(); }
 
     // The host's scene: "Client" with the launcher, music, FPS counter and analytics start, and the camera.
     static void Launch()
