@@ -52,6 +52,31 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
+    public void FixedAroundRightPlayerFacingAndImageListDecorations()
+    {
+        var parent = new GameObject("P");
+        parent.transform.rotation = Quaternion.Euler(0, 45, 0);
+        var still = new GameObject("Fixed");
+        still.transform.SetParent(parent.transform, false);
+        still.AddComponent<RotateFixed>();
+        var around = new GameObject("Around").AddComponent<RotateAroundRight>();
+        UnityHost.RegisterPrefab("Model", UnityHost.NewPrefab("Model"));
+        GS2System.CreateUnit(null, new UnitConfigData { pName = "39ceca75-8f40-4511-80c4-f79047d26e4e", modelName = "Model" }, 0,
+            go => go.transform.eulerAngles = new Vector3(0, 30, 0));
+        var facing = new GameObject("Cube").AddComponent<RotateCtrl>();
+        var images = new GameObject("Images").AddComponent<PingpongGameImage>();
+        var second = new GameObject("2").AddComponent<UnityEngine.UI.Image>();
+        new GameObject("1").AddComponent<UnityEngine.UI.Image>().transform.SetParent(images.transform);
+        second.transform.SetParent(images.transform);
+        UnityHost.Step(0.02f);
+        UnityHost.Step(0.02f);
+        Assert.True(still.transform.rotation == Quaternion.identity);
+        Assert.True(around.transform.rotation == Quaternion.Euler(100, 0, 0)); // 50 degrees a frame about world X
+        Assert.Equal(300f, facing.transform.eulerAngles.y, 3);
+        Assert.Same(second, PingpongGameImage.Instance.GetListImgByIndex(1));
+    }
+
+    [Fact]
     public void ConsoleProLinesCarryTheirFilterAndWatchTags()
     {
         ConsoleProDebug.LogToFilter("hit wall", "Combat");
