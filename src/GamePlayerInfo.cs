@@ -99,7 +99,7 @@ public class GamePlayerInfo : SingletonBehaviour<GamePlayerInfo>
             return max;
         string[] levels = MergeItemLevelList.Split('#');
         string[] types = MergeItemTypeList.Split('#');
-        for (int i = 0; i < levels.Length && i < types.Length; i++)
+        for (int i = 0; i < levels.Length; i++)
         {
             if (int.Parse(types[i]) == itemType)
                 max = Mathf.Max(max, int.Parse(levels[i]));

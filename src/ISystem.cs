@@ -4,5 +4,4 @@
 public interface ISystem
 {
     void Start();
-    void Destroy();
 }

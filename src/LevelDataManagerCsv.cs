@@ -53,11 +53,7 @@ public class LevelDataManagerCsv : ManagerCsv
         }
 
         foreach (LevelDataCsv data in LevelDataList.Values)
-        {
-            List<LevelDataCsv> list = GetChapterList(data.Chapter);
-            if (list != null)
-                list.Add(data);
-        }
+            GetChapterList(data.Chapter).Add(data);
         for (int chapter = 1; chapter <= 5; chapter++)
             GetChapterList(chapter).Sort((a, b) => a.OrderId.CompareTo(b.OrderId));
         inited = true;

@@ -35,18 +35,9 @@ public class RankList : MonoBehaviour
 
     private void RankListBack(string obj)
     {
-        if (obj.Equals("Request timeout"))
-        {
-            Debug.LogWarning(obj);
+        var a = Https.ReadReply<ListFrameData>(obj);
+        if (a == null)
             return;
-        }
-
-        var a = JsonConvert.DeserializeObject<ListFrameData>(obj);
-        if (a.errCode < 0)
-        {
-            Debug.LogWarning(a.err);
-            return;
-        }
 
         var ranks = JsonConvert.DeserializeObject<List<ListFrameRankData>>(Convert.ToString(a.message["ranks"]));
         var my = JsonConvert.DeserializeObject<ListFrameRankData>(Convert.ToString(a.message["my"]));

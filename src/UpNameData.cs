@@ -1,6 +1,5 @@
 using System;
 using GameHttps;
-using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -34,31 +33,19 @@ public class UpNameData : MonoBehaviour
 
     private void OnOk()
     {
-        var nickName = nameInput.text.Trim();
-        if (nickName == "")
-            return;
         okBtn.interactable = false;
         NickNameData data = new NickNameData();
         data.token = GameGlobal.token;
-        data.message.Add("nickName", nickName);
+        data.message.Add("nickName", nameInput.text.Trim());
         Https.Instance.HttpsPost(data, UpNameBack);
     }
 
     private void UpNameBack(string obj)
     {
         okBtn.interactable = true;
-        if (obj.Equals("Request timeout"))
-        {
-            Debug.LogWarning(obj);
+        var a = Https.ReadReply<NickNameData>(obj);
+        if (a == null)
             return;
-        }
-
-        var a = JsonConvert.DeserializeObject<NickNameData>(obj);
-        if (a.errCode < 0)
-        {
-            Debug.LogWarning(a.err);
-            return;
-        }
 
         GameGlobal.nickName = Convert.ToString(a.message["nickName"]);
         GameGlobal.isUpName = true;

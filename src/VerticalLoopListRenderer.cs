@@ -10,8 +10,6 @@ using UnityEngine;
 /// </summary>
 public class VerticalLoopListRenderer : MonoBehaviour
 {
-    private Action<VerticalLoopListItem> onSelect;
-    private Action<VerticalLoopListItem> onUpdate;
     private RectTransform content;
     private RectTransform view;
     private float cellHeight;
@@ -22,8 +20,6 @@ public class VerticalLoopListRenderer : MonoBehaviour
 
     public void InitRendererList(Action<VerticalLoopListItem> onSelect, Action<VerticalLoopListItem> onUpdate, GameObject renderPrefab)
     {
-        this.onSelect = onSelect;
-        this.onUpdate = onUpdate;
         if (!content)
         {
             content = transform as RectTransform;

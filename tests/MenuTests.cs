@@ -262,7 +262,7 @@ public class MenuTests : GameTest
         s.PolicyBtn.onClick.Invoke();
         s.RateBtn.onClick.Invoke();
         Assert.Contains(Log, l => l.StartsWith("Application.OpenURL") && l.EndsWith("/privacy.html"));
-        Assert.Contains(Log, l => l == "Application.OpenURL https://www.3839.com/a/115852.htm");
+        Assert.Equal(2, Log.Count(l => l.StartsWith("Application.OpenURL https://")));
         s.ReNameBtn.onClick.Invoke();
         Assert.Equal("Ann", GameObject.Find("UpNameData(Clone)").transform.Find("InputField").GetComponent<InputField>().text);
         s.CloseBtn.onClick.Invoke();

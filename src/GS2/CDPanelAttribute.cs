@@ -2,16 +2,12 @@ using System;
 
 /// <summary>
 /// Marks a config field for the editor: the editor type and the config's method giving its options.
+/// Only the run-time editor, which is not part of this build, reads them.
 /// </summary>
 [AttributeUsage(AttributeTargets.Field)]
 public class CDPanelAttribute : Attribute
 {
-    public Type editorType;
-    public string hookName;
-
     public CDPanelAttribute(Type editorType, string hookName)
     {
-        this.editorType = editorType;
-        this.hookName = hookName;
     }
 }

@@ -14,7 +14,7 @@ public class ConfigDataManager : SingleBase<ConfigDataManager>
 {
     const string UnitConfigPath = "GS2/UnitConfigs";
 
-    public List<UnitConfigData> units = new List<UnitConfigData>();
+    public List<UnitConfigData> units;
 
     static readonly JsonSerializerSettings settings = new JsonSerializerSettings()
     {
@@ -26,13 +26,7 @@ public class ConfigDataManager : SingleBase<ConfigDataManager>
 
     public ConfigDataManager()
     {
-        TextAsset text = Resources.Load<TextAsset>(UnitConfigPath);
-        if (text == null)
-        {
-            Debug.LogError("ConfigDataManager: missing " + UnitConfigPath);
-            return;
-        }
-        units = JsonConvert.DeserializeObject<UnitConfigTable>(text.text, settings).units;
+        units = JsonConvert.DeserializeObject<UnitConfigTable>(Resources.Load<TextAsset>(UnitConfigPath).text, settings).units;
     }
 
     public BaseConfigData GetUnitData(string pName)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using GS2;
 using UnityEngine;
 
@@ -17,7 +16,6 @@ public static class GS2System
         UnitState state = new UnitState()
         {
             unitID = id,
-            ownerUnitID = launcher != null ? launcher.unitID : 0,
             groupID = launcher != null ? launcher.groupID : id,
             teamID = teamID,
             pName = cd as UnitConfigData,
@@ -62,10 +60,6 @@ public static class GS2System
                     ownerUnitID = unit.unitID,
                     lancherID = unit.groupID,
                     cdName = cd.affectCDs[i],
-                    pos = state.pos,
-                    dir = state.dir,
-                    nums = new List<float>(),
-                    strs = new List<string>(),
                 });
             }
             if (callback != null) callback(unit);
@@ -88,11 +82,11 @@ public static class GS2System
 
     static AffectBase AddAffect(Unit unit, AffectData d)
     {
-        AffectConfigData cd = d.cdName as AffectConfigData;
-        Type type = cd != null ? typeof(AffectBase).Assembly.GetType(cd.typeName ?? "") : null;
-        if (type == null || !typeof(AffectBase).IsAssignableFrom(type))
+        AffectConfigData cd = (AffectConfigData)d.cdName;
+        Type type = typeof(AffectBase).Assembly.GetType(cd.typeName);
+        if (type == null)
         {
-            Debug.LogError("HandleAffect: no affect class for " + (cd != null ? cd.typeName : "null"));
+            Debug.LogError("HandleAffect: no affect class for " + cd.typeName);
             return null;
         }
         AffectBase aff = (AffectBase)unit.gameObject.AddComponent(type);

@@ -43,12 +43,7 @@ public class ItemPoolManager : SingleBase<ItemPoolManager>
 
     public void ReturnItem(GameObject go)
     {
-        string path;
-        if (!paths.TryGetValue(go, out path))
-        {
-            UnityEngine.Object.Destroy(go);
-            return;
-        }
+        string path = paths[go];
         go.SetActive(false);
         if (!pools.ContainsKey(path))
             pools[path] = new Stack<GameObject>();

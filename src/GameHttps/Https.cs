@@ -67,32 +67,41 @@ namespace GameHttps
             data.message.Add("uid", PlayerPrefs.GetString("Player.Uid"));
             HttpsPost(data, obj =>
             {
-                if (obj.Equals("Request timeout"))
+                var a = ReadReply<LoginData>(obj);
+                if (a != null)
                 {
-                    Debug.LogWarning(obj);
-                }
-                else
-                {
-                    var a = JsonConvert.DeserializeObject<LoginData>(obj);
-                    if (a.errCode < 0)
+                    GameGlobal.token = Convert.ToString(a.message["token"]);
+                    var nickName = Convert.ToString(a.message["nickName"]);
+                    if (!string.IsNullOrEmpty(nickName))
                     {
-                        Debug.LogWarning(a.err);
-                    }
-                    else
-                    {
-                        GameGlobal.token = Convert.ToString(a.message["token"]);
-                        var nickName = Convert.ToString(a.message["nickName"]);
-                        if (!string.IsNullOrEmpty(nickName))
-                        {
-                            GameGlobal.nickName = nickName;
-                            GameGlobal.isUpName = true;
-                        }
+                        GameGlobal.nickName = nickName;
+                        GameGlobal.isUpName = true;
                     }
                 }
 
                 if (onDone != null)
                     onDone();
             });
+        }
+
+        /// <summary>
+        /// The reply read as T; null, with a warning logged, after a timeout or an error reply.
+        /// </summary>
+        public static T ReadReply<T>(string reply) where T : HttpsData
+        {
+            if (reply.Equals("Request timeout"))
+            {
+                Debug.LogWarning(reply);
+                return null;
+            }
+
+            var a = JsonConvert.DeserializeObject<T>(reply);
+            if (a.errCode < 0)
+            {
+                Debug.LogWarning(a.err);
+                return null;
+            }
+            return a;
         }
     }
 }

@@ -3,5 +3,5 @@ namespace Tables
     /// <summary>
     /// Load-error handler of a table file.
     /// </summary>
-    public delegate void TableFileExceptionDelegate(TableFileExceptionType type, params string[] args);
+    public delegate void TableFileExceptionDelegate(TableFileExceptionType type);
 }

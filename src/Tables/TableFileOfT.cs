@@ -71,7 +71,6 @@ namespace Tables
                     if (lines[i].Trim() == "" || lines[i].StartsWith("#"))
                         continue;
                     T row = new T();
-                    row.RowNumber = rows.Count + 1;
                     row.Values = lines[i].Split(config.Separators);
                     rows.Add(row);
                 }
@@ -81,14 +80,14 @@ namespace Tables
         /// <summary>
         /// Reports to the global and the config handler; with neither set, throws.
         /// </summary>
-        protected void OnException(TableFileExceptionType type, params string[] args)
+        protected void OnException(TableFileExceptionType type)
         {
             if (TableFileStaticConfig.GlobalExceptionEvent == null && config.OnExceptionEvent == null)
-                throw new Exception(type + " " + string.Join(",", args));
+                throw new Exception(type.ToString());
             if (TableFileStaticConfig.GlobalExceptionEvent != null)
-                TableFileStaticConfig.GlobalExceptionEvent(type, args);
+                TableFileStaticConfig.GlobalExceptionEvent(type);
             if (config.OnExceptionEvent != null)
-                config.OnExceptionEvent(type, args);
+                config.OnExceptionEvent(type);
         }
 
         /// <summary>

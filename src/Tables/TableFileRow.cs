@@ -5,8 +5,6 @@ namespace Tables
     /// </summary>
     public class TableFileRow
     {
-        /// <summary>Line number among the data rows, from 1.</summary>
-        public int RowNumber;
         public string[] Values;
     }
 }

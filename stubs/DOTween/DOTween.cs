@@ -34,9 +34,7 @@ namespace DG.Tweening
             if (driver == null) // first use, or the world holding the driver was torn down
             {
                 tweens.Clear();
-                var go = new GameObject("[DOTween]");
-                Object.DontDestroyOnLoad(go);
-                driver = go.AddComponent<DOTweenComponent>();
+                driver = new GameObject("[DOTween]").AddComponent<DOTweenComponent>();
             }
             tweens.Add(t);
             return t;

@@ -5,10 +5,10 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        // The game never asks for snapping (whole-unit positions).
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping)
         {
-            return On(target, DOTween.To(() => target.position, x => target.position = snapping
-                ? new Vector3(Mathf.Round(x.x), Mathf.Round(x.y), Mathf.Round(x.z)) : x, endValue, duration));
+            return On(target, DOTween.To(() => target.position, x => target.position = x, endValue, duration));
         }
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration)
@@ -36,7 +36,7 @@ namespace DG.Tweening
             return DOTween.Add(new ShakeTweener(target, duration, strength, vibrato, randomness));
         }
 
-        public static Tweener DOShakePosition(this Camera target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90)
+        public static Tweener DOShakePosition(this Camera target, float duration, Vector3 strength, int vibrato, float randomness)
         {
             return On(target, target.transform.DOShakePosition(duration, strength, vibrato, randomness));
         }

@@ -1,16 +1,14 @@
-// Stand-in for Joystick Pack's Joystick base class: turns pointer presses and drags on the stick into an input
-// vector (Horizontal/Vertical), clamped to length 1 with a dead zone, and moves the handle with the pointer.
-// The stick sits on a screen-space overlay canvas (no camera).
+// Stand-in for Joystick Pack's Joystick base class: turns a pointer press on the stick into an input vector
+// (Horizontal/Vertical) in background radii, clamped to length 1, and moves the handle to match.
+// The stick sits on a screen-space overlay canvas (no camera): screen pixels are world units.
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
+public class Joystick : MonoBehaviour
 {
     public float Horizontal { get { return input.x; } }
     public float Vertical { get { return input.y; } }
 
-    [SerializeField] private float handleRange = 1;
-    [SerializeField] private float deadZone = 0;
     [SerializeField] protected RectTransform background = null;
     [SerializeField] private RectTransform handle = null;
 
@@ -25,23 +23,17 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 
     public virtual void OnPointerDown(PointerEventData eventData)
     {
-        OnDrag(eventData);
-    }
-
-    public void OnDrag(PointerEventData eventData)
-    {
-        Vector2 center = RectTransformUtility.WorldToScreenPoint(null, background.position);
+        Vector2 center = background.position;
         Vector2 radius = background.sizeDelta / 2;
         Vector2 delta = eventData.position - center;
-        input = new Vector2(delta.x / (radius.x * handleRange), delta.y / (radius.y * handleRange));
+        input = new Vector2(delta.x / radius.x, delta.y / radius.y);
         HandleInput(input.magnitude, input.normalized, radius, null);
-        handle.anchoredPosition = input * radius * handleRange;
+        handle.anchoredPosition = input * radius;
     }
 
     protected virtual void HandleInput(float magnitude, Vector2 normalised, Vector2 radius, Camera cam)
     {
-        if (magnitude <= deadZone) input = Vector2.zero;
-        else if (magnitude > 1) input = normalised;
+        if (magnitude > 1) input = normalised;
     }
 
     public virtual void OnPointerUp(PointerEventData eventData)

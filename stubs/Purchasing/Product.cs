@@ -1,13 +1,5 @@
-// Stand-in for Unity IAP's Product and its definition (the store product id).
+// Stand-in for Unity IAP's Product: the item a purchase is about (the game's listeners do not read it).
 namespace UnityEngine.Purchasing
 {
-    public class Product
-    {
-        public ProductDefinition definition;
-    }
-
-    public class ProductDefinition
-    {
-        public string id;
-    }
+    public class Product { }
 }

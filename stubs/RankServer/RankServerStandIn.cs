@@ -12,7 +12,7 @@ using System.Threading;
 public class RankServerStandIn
 {
     // Ranks past this are not on the board (myRank -1, shown as "100+").
-    public const int Top = 100;
+    private const int Top = 100;
 
     private class Player
     {
@@ -33,16 +33,13 @@ public class RankServerStandIn
     private readonly Dictionary<int, List<Entry>> boards = new Dictionary<int, List<Entry>>();
     private long uploads;
 
-    /// <summary>Starts listening (port 0 picks a free one) and returns the base URL.</summary>
-    public string Start(int port = 0)
+    // Starts listening on a free port and returns the base URL.
+    public string Start()
     {
-        if (port == 0)
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-        }
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
 
         var url = "http://127.0.0.1:" + port;
         listener = new HttpListener();
@@ -99,10 +96,10 @@ public class RankServerStandIn
 
     private JsonObject Answer(string route, JsonObject body)
     {
-        var msg = body["message"] as JsonObject ?? new JsonObject();
+        var msg = body["message"].AsObject();
         if (route == "LoginData")
         {
-            var uid = (string)msg["uid"] ?? Guid.NewGuid().ToString("N");
+            var uid = (string)msg["uid"];
             if (!players.TryGetValue(uid, out var p))
             {
                 p = new Player { id = players.Count + 1 };
@@ -114,9 +111,8 @@ public class RankServerStandIn
             return Ok(new JsonObject { ["token"] = token, ["nickName"] = p.nickName });
         }
 
-        var tokenNode = body["token"];
-        if (tokenNode == null || tokenNode.GetValueKind() != System.Text.Json.JsonValueKind.String ||
-            !sessions.TryGetValue((string)tokenNode, out var me))
+        var session = (string)body["token"];
+        if (session == null || !sessions.TryGetValue(session, out var me))
         {
             return Error("userSession 空");
         }

@@ -1,15 +1,12 @@
-// Stand-ins for Unity's legacy Animation, AnimationState and AnimationClip: nothing moves; a played clip counts
-// as playing for its length in scaled time, unless its wrap mode loops.
+// Stand-ins for Unity's legacy Animation, AnimationState and AnimationClip, and Animator: nothing moves; a played
+// clip counts as playing for its length in scaled time.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
     public class AnimationClip : Object
     {
         public float length { get; set; } = 1f;
-        public WrapMode wrapMode;
     }
 
     public class AnimationState
@@ -20,23 +17,18 @@ namespace UnityEngine
         internal AnimationState(AnimationClip clip) { this.clip = clip; }
 
         public float length { get { return clip.length; } }
-        bool Loops { get { return clip.wrapMode == WrapMode.Loop || clip.wrapMode == WrapMode.PingPong || clip.wrapMode == WrapMode.ClampForever; } }
 
         // A clip that has run its length stops and rewinds, as in Unity.
         internal bool IsPlaying
         {
             get
             {
-                if (playing && !Loops && baseTime + Time.time - baseClock >= length) { playing = false; baseTime = 0; }
+                if (playing && baseTime + Time.time - baseClock >= length) { playing = false; baseTime = 0; }
                 return playing;
             }
         }
-        public float time
-        {
-            get { return IsPlaying ? baseTime + Time.time - baseClock : baseTime; }
-            set { baseTime = value; baseClock = Time.time; }
-        }
-        public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
+        public float time { set { baseTime = value; baseClock = Time.time; } }
+        public float normalizedTime { set { time = value * length; } }
     }
 
     public class Animation : Behaviour
@@ -84,10 +76,8 @@ namespace UnityEngine
         public void Sample() { }
     }
 
-    // Records the state last played.
     public class Animator : Behaviour
     {
-        internal string state;
-        public void Play(string stateName) { state = stateName; }
+        public void Play(string stateName) { }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-ins for Unity's asset types: TextAsset, Texture/Texture2D, Sprite, Material, Shader (state only, nothing drawn).
+// Stand-ins for Unity's asset types: TextAsset, Texture/Texture2D, Sprite, Material (state only, nothing drawn).
 using System.Collections.Generic;
 using System.Text;
 
@@ -7,7 +7,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] _bytes;
-        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes, string name) { _bytes = bytes; this.name = name; }
         public string text
         {
@@ -39,15 +38,9 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
-
     public class Material : Object
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public Material(Shader shader) { }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
     }

@@ -1,9 +1,9 @@
-// Stand-in for Unity's Camera: Camera.main and a simple pinhole (or orthographic) projection over Screen's size.
+// Stand-in for Unity's Camera: Camera.main and a simple pinhole (60° field of view) or orthographic projection over
+// the screen's size.
 namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
         public bool orthographic;
         public float orthographicSize = 5f;
 
@@ -26,25 +26,13 @@ namespace UnityEngine
         }
 
         static float Aspect { get { return (float)Screen.width / Screen.height; } }
-        float HalfHeight(float z) { return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z; }
+        float HalfHeight(float z) { return orthographic ? orthographicSize : Mathf.Tan(30f * Mathf.Deg2Rad) * z; }
 
-        Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 l = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float h = HalfHeight(l.z);
-            if (h == 0) return new Vector3(0.5f, 0.5f, l.z);
-            return new Vector3(l.x / (h * Aspect) * 0.5f + 0.5f, l.y / h * 0.5f + 0.5f, l.z);
-        }
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
             float h = HalfHeight(position.z);
             var l = new Vector3((position.x - 0.5f) * 2f * h * Aspect, (position.y - 0.5f) * 2f * h, position.z);
             return transform.position + transform.rotation * l;
-        }
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 v = WorldToViewportPoint(position);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
         internal Vector3 ScreenToWorldPoint(Vector3 position)
         {
@@ -52,7 +40,7 @@ namespace UnityEngine
         }
     }
 
-    public static class Screen
+    internal static class Screen
     {
         public static int width { get { return 1080; } }
         public static int height { get { return 1920; } }

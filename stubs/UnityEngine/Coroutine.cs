@@ -4,9 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -16,7 +14,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

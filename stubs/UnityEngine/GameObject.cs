@@ -10,18 +10,10 @@ namespace UnityEngine
         internal Transform _transform;
         internal bool _activeSelf = true;
         internal bool isAsset;
-        int _layer;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, null) { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name, params Type[] components) : this(name, false)
         {
-            this.name = name;
-            _transform = new Transform();
-            _transform.gameObject = this;
-            this.components.Add(_transform);
-            World.Register(this);
-            if (components != null) foreach (Type t in components) AddComponent(t);
+            foreach (Type t in components) AddComponent(t);
         }
         internal GameObject(string name, bool asset)
         {
@@ -35,7 +27,7 @@ namespace UnityEngine
 
         public Transform transform { get { return _transform; } }
         public GameObject gameObject { get { return this; } }
-        public int layer { get { return _layer; } set { _layer = value; } }
+        public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
         public bool activeSelf { get { return _activeSelf; } }
         public bool activeInHierarchy
@@ -82,12 +74,10 @@ namespace UnityEngine
             foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        Component GetComponentInChildren(Type type, bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            var l = Collect(type, includeInactive, 1);
-            return l.Count > 0 ? l[0] : null;
+            var l = Collect(typeof(T), false, 1);
+            return l.Count > 0 ? (T)(object)l[0] : default;
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Convert<T>(Collect(typeof(T), includeInactive, 0)); }

@@ -21,5 +21,5 @@ namespace UnityEngine
         internal static void Reset() { axes.Clear(); downFrame.Clear(); }
     }
 
-    public enum KeyCode { None = 0, Space = 32 }
+    public enum KeyCode { Space = 32 }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         internal bool destroyed;
         string _name;
-        internal static readonly List<Object> persistent = new List<Object>();
 
         public virtual string name { get { return _name; } set { _name = value; } }
 
@@ -32,14 +31,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) World.ScheduleDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) { if (obj) World.DestroyNow(obj); }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go == null) return;
-            while (go._transform.parentInternal != null) go = go._transform.parentInternal.gameObject;
-            if (!persistent.Contains(go)) persistent.Add(go);
-        }
 
         public static T FindObjectOfType<T>() where T : Object { T[] all = FindObjectsOfType<T>(); return all.Length > 0 ? all[0] : null; }
         public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }

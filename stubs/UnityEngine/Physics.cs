@@ -10,7 +10,7 @@ namespace UnityEngine
         FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64
     }
 
-    public enum PhysicMaterialCombine { Average = 0, Multiply = 1, Minimum = 2, Maximum = 3 }
+    public enum PhysicMaterialCombine { Average, Maximum }
 
     public class PhysicMaterial : Object
     {
@@ -48,7 +48,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
         // The world-space box around the collider's local box.
@@ -60,7 +59,7 @@ namespace UnityEngine
                 for (int i = 0; i < 8; i++)
                 {
                     var corner = new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f);
-                    Vector3 w = transform.TransformPoint(center + Vector3.Scale(size, corner));
+                    Vector3 w = transform.TransformPoint(Vector3.Scale(size, corner));
                     min = Vector3.Min(min, w);
                     max = Vector3.Max(max, w);
                 }
@@ -99,15 +98,13 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+        static readonly List<string> names = new List<string> { "Default" };
 
-        // The project's layer list is not available: a new name gets the next free user layer (from 8).
+        // The project's layer list is not available: layer 0 is "Default", a new name gets the next number.
         public static int NameToLayer(string layerName)
         {
-            if (string.IsNullOrEmpty(layerName)) return -1;
             int i = names.IndexOf(layerName);
             if (i >= 0) return i;
-            if (names.Count >= 32) return -1;
             names.Add(layerName);
             return names.Count - 1;
         }

@@ -9,6 +9,5 @@ namespace UnityEngine
         public int start;
         public int length;
         public RangeInt(int start, int length) { this.start = start; this.length = length; }
-        public int end { get { return start + length; } }
     }
 }

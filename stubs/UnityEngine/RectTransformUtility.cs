@@ -1,4 +1,4 @@
-// Stand-in for Unity's RectTransformUtility: screen points to and from a rect's space.
+// Stand-in for Unity's RectTransformUtility: screen points into a rect's space.
 namespace UnityEngine
 {
     public static class RectTransformUtility
@@ -15,10 +15,6 @@ namespace UnityEngine
             Vector3 l = rect.InverseTransformPoint(w);
             localPoint = new Vector2(l.x, l.y);
             return true;
-        }
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
-        {
-            return cam == null ? new Vector2(worldPoint.x, worldPoint.y) : (Vector2)cam.WorldToScreenPoint(worldPoint);
         }
     }
 }

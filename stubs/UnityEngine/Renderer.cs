@@ -7,11 +7,7 @@ namespace UnityEngine
         Material instance;
 
         // Like Unity, the first read gives this renderer its own material.
-        public Material material
-        {
-            get { return instance ?? (instance = new Material(Shader.Find("Standard"))); }
-            set { instance = value; }
-        }
+        public Material material { get { return instance ?? (instance = new Material()); } }
     }
 
     public class MeshRenderer : Renderer { }

@@ -30,7 +30,7 @@ namespace UnityEngine
             destroyed = true;
         }
 
-        public Transform parent { get { return parentInternal; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentInternal; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
@@ -95,12 +95,6 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation) { position += rotation * translation; }
         public void Rotate(Vector3 eulers) { _localRotation = _localRotation * Quaternion.Euler(eulers); }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
         // Old form: spins about a world axis through this transform's own position.
         public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle, axis) * rotation; }
         public void LookAt(Vector3 worldPosition)

@@ -23,13 +23,12 @@ namespace UnityEngine
         {
             World.Clear();
             Resources.Reset();
-            foreach (GameObject go in assets) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
+            foreach (GameObject go in assets) World.Drop(go);
             assets.Clear();
             Time.Reset();
             Input.Reset();
             GUILayout.clicks.Clear();
             PlayerPrefs.Reset(keepPersistentData);
-            Application.reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
         // A new prefab asset: not in the scene, no lifecycle. Build children with new GameObject + SetParent(prefab.transform)
@@ -57,6 +56,5 @@ namespace UnityEngine
         public static void SetAxis(string name, float value) { Input.SetAxis(name, value); }
         public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
         public static void ClickGUIButton(string text) { GUILayout.clicks.Add(text); }
-        public static void SetInternetReachability(NetworkReachability value) { Application.reachability = value; }
     }
 }

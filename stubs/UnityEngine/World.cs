@@ -29,7 +29,7 @@ namespace UnityEngine
         {
             if (messageCache.TryGetValue((type, name), out MethodInfo[] ms)) return ms;
             var found = new List<MethodInfo>();
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && found.Count == 0; t = t.BaseType)
+            for (Type t = type; t != typeof(MonoBehaviour) && found.Count == 0; t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) found.Add(m);
             ms = found.ToArray();
@@ -37,29 +37,17 @@ namespace UnityEngine
             return ms;
         }
 
-        static object CallMessageResult(Object mb, string name, object arg)
-        {
-            MethodInfo[] ms = FindMessage(mb.GetType(), name);
-            if (ms.Length == 0) return null;
-            MethodInfo m = null;
-            foreach (MethodInfo c in ms) if (c.GetParameters().Length == (arg == null ? 0 : 1)) { m = c; break; }
-            if (m == null && arg != null) m = Array.Find(ms, c => c.GetParameters().Length == 0);
-            if (m == null) return null;
-            try
-            {
-                return m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
-            }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
-        }
-
+        // Calls the script's method of that name that takes arg (or nothing, when arg is null); false if it has none of that name.
         internal static bool CallMessage(MonoBehaviour mb, string name, object arg)
         {
-            if (FindMessage(mb.GetType(), name).Length == 0) return false;
-            if (CallMessageResult(mb, name, arg) is IEnumerator e && mb.gameObject.activeInHierarchy) StartCoroutine(mb, e);
+            MethodInfo[] ms = FindMessage(mb.GetType(), name);
+            if (ms.Length == 0) return false;
+            MethodInfo m = Array.Find(ms, c => c.GetParameters().Length == (arg == null ? 0 : 1));
+            try { m?.Invoke(mb, arg == null ? null : new[] { arg }); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             return true;
         }
         static void Call(MonoBehaviour mb, string name) { CallMessage(mb, name, null); }
-        internal static void CallScriptable(ScriptableObject so, string name) { CallMessageResult(so, name, null); }
 
         // ---- lifecycle ----
         static bool Ready(MonoBehaviour mb) { return !mb.destroyed && mb.onEnabled && mb.started; }
@@ -182,7 +170,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb) { behaviours.Remove(mb); StopAllCoroutines(mb); }
             }
             objects.Remove(go);
-            Object.persistent.Remove(go);
             foreach (Transform ch in go._transform.children.ToArray()) DestroyTree(ch.gameObject);
         }
 
@@ -284,15 +271,22 @@ namespace UnityEngine
             ProcessDestroys();
         }
 
-        // Drops every scene object and asset without callbacks.
+        // Drops every scene object without callbacks.
         internal static void Clear()
         {
-            foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
+            foreach (GameObject go in objects) Drop(go);
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
-            Object.persistent.Clear();
+        }
+
+        // Marks an object, its components and its subtree destroyed, without callbacks.
+        internal static void Drop(GameObject go)
+        {
+            go.destroyed = true;
+            foreach (Component c in go.components) c.destroyed = true;
+            foreach (Transform t in go._transform.children) Drop(t.gameObject);
         }
     }
 }

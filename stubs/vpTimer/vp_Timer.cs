@@ -31,9 +31,7 @@ public class vp_Timer : MonoBehaviour
         if (driver == null) // first use, or the world holding the driver was torn down
         {
             events.Clear();
-            var go = new GameObject("[vp_Timer]");
-            DontDestroyOnLoad(go);
-            driver = go.AddComponent<vp_Timer>();
+            driver = new GameObject("[vp_Timer]").AddComponent<vp_Timer>();
         }
         events.Add(new Event { callback = callback, dueTime = Time.time + delay, interval = delay, iterationsLeft = Mathf.Max(0, iterations) });
     }

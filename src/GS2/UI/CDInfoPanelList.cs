@@ -12,11 +12,9 @@ namespace GS2.UI
     {
         public Text infoText;
         public ShooterGizmo gizmo;
-        BaseConfigData curCD;
 
         public void SetCD(BaseConfigData cd)
         {
-            curCD = cd;
             StringBuilder sb = new StringBuilder();
             AppendFields(sb, cd);
             UnitConfigData unitCD = cd as UnitConfigData;
@@ -27,7 +25,7 @@ namespace GS2.UI
                     AppendFields(sb.AppendLine(), affectCD);
                     // A shooter on the field gets the muzzle handle, which writes its offset back.
                     Unit gun = SingletonBehaviour<FieldManager>.Instance.units.Find(u => u.unitPName == unitCD.pName);
-                    if (affectCD is ShooterCommonAffectCD shooterCD && gun != null && gizmo != null)
+                    if (affectCD is ShooterCommonAffectCD shooterCD && gun != null)
                         gizmo.Initial(gun, shooterCD);
                 }
             }

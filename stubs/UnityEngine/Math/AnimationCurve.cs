@@ -7,21 +7,13 @@ namespace UnityEngine
     [Serializable]
     public class AnimationCurve
     {
-        Keyframe[] m_Keys = new Keyframe[0];
+        Keyframe[] m_Keys;
 
-        public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
+        public AnimationCurve(params Keyframe[] keys)
         {
-            get => (Keyframe[])m_Keys.Clone();
-            set
-            {
-                m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
-                Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
-            }
+            m_Keys = (Keyframe[])keys.Clone();
+            Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
         }
-
 
         public float Evaluate(float time)
         {

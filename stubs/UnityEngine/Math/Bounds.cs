@@ -20,7 +20,5 @@ namespace UnityEngine
             Vector3 lo = min, hi = max, blo = b.min, bhi = b.max;
             return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
         }
-
-        public override string ToString() => "Center: " + m_Center + ", Extents: " + m_Extents;
     }
 }

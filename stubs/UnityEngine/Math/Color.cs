@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Color: an RGBA float colour and the named colours used.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -25,6 +24,5 @@ namespace UnityEngine
         public bool Equals(Color other) => r == other.r && g == other.g && b == other.b && a == other.a;
         public override bool Equals(object other) => other is Color c && Equals(c);
         public override int GetHashCode() => r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
     }
 }

@@ -5,18 +5,12 @@ namespace UnityEngine
 {
     public static class ColorUtility
     {
-        // Accepts "#RGB", "#RGBA", "#RRGGBB" and "#RRGGBBAA"; on failure color is (0,0,0,0).
+        // Accepts "#RRGGBB" and "#RRGGBBAA"; on failure color is (0,0,0,0).
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
             color = default(Color);
-            if (string.IsNullOrEmpty(htmlString) || htmlString[0] != '#') return false;
+            if (!htmlString.StartsWith("#")) return false;
             string hex = htmlString.Substring(1);
-            if (hex.Length == 3 || hex.Length == 4)
-            {
-                string wide = "";
-                foreach (char c in hex) wide += new string(c, 2);
-                hex = wide;
-            }
             if (hex.Length == 6) hex += "FF";
             if (hex.Length != 8 || !uint.TryParse(hex, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out uint v)) return false;
             color = new Color((v >> 24 & 0xFF) / 255f, (v >> 16 & 0xFF) / 255f, (v >> 8 & 0xFF) / 255f, (v & 0xFF) / 255f);

@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         public Keyframe(float time, float value) { this.time = time; this.value = value; }
 
-        public float time { get; set; }
-        public float value { get; set; }
+        public float time { get; }
+        public float value { get; }
     }
 }

@@ -11,10 +11,8 @@ namespace UnityEngine
 
         public static float Tan(float f) => (float)Math.Tan(f);
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int value) => Math.Abs(value);
         public static float Min(float a, float b) => a < b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
         // Halves round to even, as in Unity.
         public static float Round(float f) => (float)Math.Round(f);

@@ -1,11 +1,10 @@
 // Stand-in for Unity's UnityEngine.Quaternion: unit rotations, Unity's Euler order (Z, then X, then Y) and helpers.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
     [Serializable]
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
         const float kEpsilon = 1e-6f;
         public float x, y, z, w;
@@ -50,7 +49,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
             }
-            set { this = Euler(value); }
         }
 
         // Radians to degrees in [0, 360).
@@ -61,7 +59,6 @@ namespace UnityEngine
             return deg >= 360f ? 0f : deg;
         }
 
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
             Vector3 f = forward.normalized;
@@ -142,9 +139,7 @@ namespace UnityEngine
         public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 1f - kEpsilon;
         public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 
-        public bool Equals(Quaternion other) => x == other.x && y == other.y && z == other.z && w == other.w;
-        public override bool Equals(object other) => other is Quaternion q && Equals(q);
+        public override bool Equals(object other) => other is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w;
         public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
     }
 }

@@ -1,15 +1,12 @@
 // Stand-in for Unity's UnityEngine.UI.Button: a click is onClick.Invoke().
-using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     public class Button : Selectable
     {
-        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+        [SerializeField] UnityEvent m_OnClick = new UnityEvent();
 
-        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        public UnityEvent onClick { get { return m_OnClick; } }
     }
 }

@@ -1,8 +1,6 @@
-// Stand-in for Unity's UnityEngine.EventSystems pointer and drag handler interfaces.
+// Stand-in for Unity's UnityEngine.EventSystems drag handler interfaces.
 namespace UnityEngine.EventSystems
 {
-    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }

@@ -1,11 +1,5 @@
-// Stand-in for Unity's UnityEngine.EventSystems.EventSystem: the scene's input event hub; the last enabled one is current.
+// Stand-in for Unity's UnityEngine.EventSystems.EventSystem: here only the type a PointerEventData is made with.
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : UIBehaviour
-    {
-        public static EventSystem current { get; set; }
-
-        protected override void OnEnable() { current = this; }
-        protected override void OnDisable() { if (current == this) current = null; }
-    }
+    public class EventSystem : UIBehaviour { }
 }

@@ -1,9 +1,9 @@
 // Stand-in for Unity's UnityEngine.EventSystems.PointerEventData: one touch/mouse pointer event.
 namespace UnityEngine.EventSystems
 {
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public PointerEventData(EventSystem eventSystem) { }
 
         // Screen position of the pointer.
         public Vector2 position { get; set; }

@@ -9,7 +9,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] RectTransform m_Content;
 
-        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public RectTransform content { get { return m_Content; } }
 
         public float horizontalNormalizedPosition
         {

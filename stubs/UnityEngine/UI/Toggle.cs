@@ -1,18 +1,15 @@
 // Stand-in for Unity's UnityEngine.UI.Toggle: an on/off control, optionally one of a ToggleGroup.
 // Changing isOn fires onValueChanged; in an active group, turning one on turns the others off,
 // and a group that does not allow switch-off keeps its last toggle on (and still reports true).
-using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     public class Toggle : Selectable
     {
-        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
-
         [SerializeField] ToggleGroup m_Group;
         [SerializeField] bool m_IsOn;
-        public ToggleEvent onValueChanged = new ToggleEvent();
+        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 
         public bool isOn
         {
@@ -33,11 +30,7 @@ namespace UnityEngine.UI
             }
         }
 
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set { SetToggleGroup(value, true); }
-        }
+        public ToggleGroup group { set { SetToggleGroup(value, true); } }
 
         protected override void OnEnable() { SetToggleGroup(m_Group, false); }
         protected override void OnDisable() { SetToggleGroup(null, false); }

@@ -7,6 +7,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] float m_Spacing;
 
-        public float spacing { get { return m_Spacing; } set { m_Spacing = value; } }
+        public float spacing { get { return m_Spacing; } }
     }
 }

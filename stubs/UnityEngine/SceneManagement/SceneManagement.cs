@@ -1,0 +1,2 @@
+// Stand-in for Unity's UnityEngine.SceneManagement namespace, which the game only imports.
+namespace UnityEngine.SceneManagement { internal static class SceneManagementPlaceholder { } }
