@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Numerics;
-using System.Text;
 
 /// <summary>
 /// Money text over the unit table (rows: ID, Unit, Power of ten). Big2Str writes an amount of a
@@ -31,22 +29,10 @@ public class BigIntegerUnitCsv : ManagerCsv
         if (inited)
             return;
 
-        using (CsvReader reader = new CsvReader(new MemoryStream(file), Encoding.GetEncoding(source_encoding)))
+        foreach (string[] values in DataRows(file, source_encoding))
         {
-            foreach (string[] values in reader.RowEnumerator)
-            {
-                if (string.IsNullOrEmpty(values[0]) || values[0].StartsWith("#") || values[0].StartsWith("//"))
-                    continue;
-
-                if (skipNumber > 0)
-                {
-                    skipNumber--;
-                    continue;
-                }
-
-                unitPowers[values[1]] = int.Parse(values[2]);
-                unitList.Add(values[1]);
-            }
+            unitPowers[values[1]] = int.Parse(values[2]);
+            unitList.Add(values[1]);
         }
         unitList.Sort((a, b) => unitPowers[a].CompareTo(unitPowers[b]));
         inited = true;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 
 /// <summary>
 /// The level table, keyed by level ID, plus each chapter's levels in OrderId order.
@@ -34,22 +32,10 @@ public class LevelDataManagerCsv : ManagerCsv
 
         int valueIndex = 0;
         LevelDataList = new Dictionary<int, LevelDataCsv>();
-        using (CsvReader reader = new CsvReader(new MemoryStream(file), Encoding.GetEncoding(source_encoding)))
+        foreach (string[] values in DataRows(file, source_encoding))
         {
-            foreach (string[] values in reader.RowEnumerator)
-            {
-                if (string.IsNullOrEmpty(values[0]) || values[0].StartsWith("#") || values[0].StartsWith("//"))
-                    continue;
-
-                if (skipNumber > 0)
-                {
-                    skipNumber--;
-                    continue;
-                }
-
-                LevelDataCsv info = new LevelDataCsv(values, valueIndex);
-                LevelDataList[info.ID] = info;
-            }
+            LevelDataCsv info = new LevelDataCsv(values, valueIndex);
+            LevelDataList[info.ID] = info;
         }
 
         foreach (LevelDataCsv data in LevelDataList.Values)
