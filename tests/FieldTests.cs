@@ -69,7 +69,8 @@ public class FieldTests : GameTest
         Assert.Equal(1.04719f, body.angularVelocity.y, 4);
 
         var stick = Object.FindObjectOfType<Joystick>();
-        stick.OnPointerDown(new PointerEventData(null) { position = new Vector2(0, 100) });
+        stick.OnPointerDown(new PointerEventData(null) { position = Vector2.zero }); // the floating stick centres on the press
+        stick.OnDrag(new PointerEventData(null) { position = new Vector2(0, 100) });
         UnityHost.Run(1f);
         Assert.Equal(-2f, player.transform.position.z, 0);
         Assert.Equal(player.transform.position + new Vector3(0, 43.5f, -12), Camera.main.transform.position);
@@ -310,7 +311,8 @@ public class FieldTests : GameTest
             StartRankServer();
             var player = Play(1, () => GS2GameLauncher.Instance.isTrack = true);
             var stick = Object.FindObjectOfType<Joystick>();
-            stick.OnPointerDown(new PointerEventData(null) { position = new Vector2(0, 100) });
+            stick.OnPointerDown(new PointerEventData(null) { position = Vector2.zero });
+            stick.OnDrag(new PointerEventData(null) { position = new Vector2(0, 100) });
             UnityHost.Run(2.5f);
             stick.OnPointerUp(null);
             UnityHost.Run(2.1f);

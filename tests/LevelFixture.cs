@@ -34,7 +34,7 @@ public static class LevelFixture
         MakePlayer();
         var stick = UnityHost.NewPrefab("VariableJoystickAss");
         stick.AddComponent<RectTransform>();
-        var joystick = Prefabs.Add(stick, typeof(FixedJoystick));
+        var joystick = Prefabs.Add(stick, typeof(FloatingJoystick));
         foreach (string field in new[] { "background", "handle" }) // the stand-in base's serialized fields
             typeof(Joystick).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(joystick, Prefabs.Child(stick, field, typeof(RectTransform)).GetComponent<RectTransform>());

@@ -15,6 +15,9 @@ public class StartTests : GameTest
         foreach (var t in new[] { typeof(GS2GameLauncher), typeof(SoundBgMusicHelp), typeof(HUDFPS), typeof(RecordInitialization) })
             client.AddComponent(t);
         client.GetComponent<HUDFPS>().enabled = false; // off until the loading screen goes
+        var music = client.GetComponent<SoundBgMusicHelp>();
+        (music.Bg1, music.Bg2, music.Bg3) = (Resources.Load<AudioClip>("Bg1"), Resources.Load<AudioClip>("Bg2"), Resources.Load<AudioClip>("Bg3"));
+        client.GetComponent<AudioSource>().clip = music.Bg1;
         new GameObject("Main Camera").AddComponent<Camera>();
         UnityHost.Step(0.02f);
     }
@@ -23,11 +26,13 @@ public class StartTests : GameTest
     public void LauncherStartsSystemsLoadsDataLogsInAndLeavesLoadingForMainMenu()
     {
         GamePlayerInfo.Instance.Gold = "2.5K";
+        GamePlayerInfo.Instance.PlayerMaxCanPlayLevel = 12; // chapter 2
         UnityHost.Reset(true);
         var oldTips = TipCCSystem.Instance;
         WinVHSysMgr.Instance = null;
         FlyCoinSystem.Instance = null;
         GameGlobal.token = null;
+        GameGlobal.CurrentLevelID = GameGlobal.CurrentChapter = 0; // an app restart
         Prefabs.Make<LoadingUI>("LoadingUI");
         Prefabs.Make<MainUI>("MainUI");
 
@@ -47,6 +52,9 @@ public class StartTests : GameTest
         UnityHost.Step(0.02f);
         Assert.Null(GameObject.Find("LoadingUI(Clone)"));
         Assert.True(GameObject.Find("Client").GetComponent<HUDFPS>().enabled);
+        Assert.Equal("Bg1", GameObject.Find("Client").GetComponent<AudioSource>().clip.name);
+        UnityHost.Run(2f);
+        Assert.Equal("Bg2", GameObject.Find("Client").GetComponent<AudioSource>().clip.name);
     }
 
     [Fact]

@@ -54,6 +54,10 @@ public class UtilityTests : GameTest
     [Fact]
     public void FixedAroundRightPlayerFacingAndImageListDecorations()
     {
+        var idle = new GameObject("Idle").AddComponent<RotateCtrl>(); // no player on the field yet: left as it is
+        idle.transform.rotation = Quaternion.Euler(0, 10, 0);
+        UnityHost.Step(0.02f);
+        Assert.Equal(10f, idle.transform.eulerAngles.y, 3);
         var parent = new GameObject("P");
         parent.transform.rotation = Quaternion.Euler(0, 45, 0);
         var still = new GameObject("Fixed");
@@ -71,7 +75,7 @@ public class UtilityTests : GameTest
         UnityHost.Step(0.02f);
         UnityHost.Step(0.02f);
         Assert.True(still.transform.rotation == Quaternion.identity);
-        Assert.True(around.transform.rotation == Quaternion.Euler(100, 0, 0)); // 50 degrees a frame about world X
+        Assert.True(around.transform.rotation == Quaternion.AngleAxis(100 * Mathf.Rad2Deg, Vector3.right)); // 50 radians a frame about world X
         Assert.Equal(300f, facing.transform.eulerAngles.y, 3);
         Assert.Same(second, PingpongGameImage.Instance.GetListImgByIndex(1));
     }

@@ -1,4 +1,4 @@
-// Stand-in for Joystick Pack's Joystick base class: turns a pointer press on the stick into an input vector
+// Stand-in for Joystick Pack's Joystick base class: turns a pointer press or drag on the stick into an input vector
 // (Horizontal/Vertical) in background radii, clamped to length 1, and moves the handle to match.
 // The stick sits on a screen-space overlay canvas (no camera): screen pixels are world units.
 using UnityEngine;
@@ -22,6 +22,11 @@ public class Joystick : MonoBehaviour
     }
 
     public virtual void OnPointerDown(PointerEventData eventData)
+    {
+        OnDrag(eventData);
+    }
+
+    public void OnDrag(PointerEventData eventData)
     {
         Vector2 center = background.position;
         Vector2 radius = background.sizeDelta / 2;

@@ -7,20 +7,21 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
+        bool Dead { get { return destroyed || this is Component c && c._gameObject == null; } } // a component made with new has no GameObject
         string _name;
 
         public virtual string name { get { return _name; } set { _name = value; } }
 
-        public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
+        public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.Dead; }
 
         public static bool operator ==(Object a, Object b)
         {
-            bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
+            bool an = ReferenceEquals(a, null) || a.Dead, bn = ReferenceEquals(b, null) || b.Dead;
             if (an || bn) return an && bn;
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
+        public override bool Equals(object other) { return other is Object o ? this == o : other == null && Dead; }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return (name ?? "") + " (" + GetType().FullName + ")"; }
 

@@ -96,7 +96,7 @@ namespace UnityEngine
         public void Translate(Vector3 translation) { position += rotation * translation; }
         public void Rotate(Vector3 eulers) { _localRotation = _localRotation * Quaternion.Euler(eulers); }
         // Old form: spins about a world axis through this transform's own position.
-        public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle, axis) * rotation; }
+        public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; } // radians
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;

@@ -49,8 +49,6 @@ public class vp_Timer : MonoBehaviour
         foreach (Event e in events.ToArray())
         {
             if (e.cancelled || now < e.dueTime) continue;
-            // the callback's component was destroyed: drop the timer
-            if (e.callback.Target is Object o && o == null) { e.cancelled = true; continue; }
             if (e.iterationsLeft > 0 && --e.iterationsLeft == 0) e.cancelled = true;
             else e.dueTime += e.interval;
             e.callback();
