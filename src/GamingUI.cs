@@ -503,6 +503,7 @@ public class GamingUI : MonoBehaviour
             GetCurrentRandomPlace().ReSet();
             GetCurrentRandomPlace().Init();
             BossMaxHP = BossHp = LevelDataMgr.instance.GetCurentLevelCsvData().BossHp;
+            BossHpImg.fillAmount = 1;
         }
 
         // Find removes only one object by this name. That covers the single "Cube" that Test

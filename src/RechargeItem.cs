@@ -32,6 +32,7 @@ public class RechargeItem : MonoBehaviour
         System.Numerics.BigInteger temp = BigIntegerUnitCsv.instance.Str2Big(SingletonBehaviour<GamePlayerInfo>.Instance.Diamond);
         temp += count;
         SingletonBehaviour<GamePlayerInfo>.Instance.Diamond = BigIntegerUnitCsv.instance.Big2Str(temp);
+        SelectLevelUI.Instance.UpdateGoldAndDiamond();
     }
     
     private void OnDisable()

@@ -473,6 +473,7 @@ public class SelectLevelUI : MonoBehaviour
         vp_Timer.CancelAll("TestDestroy");
         vp_Timer.CancelAll("TestLoad");
         vp_Timer.CancelAll("TTT");
+        StartBtn.interactable = false;
 
         ShowFrameByIndex(index);
 
@@ -598,6 +599,7 @@ public class SelectLevelUI : MonoBehaviour
             ModifyPreItemNumData(currentBuyItemID - 1, 3);
             BuyUITrans.gameObject.SetActive(false);
             RefreshItem();
+            UpdateGoldAndDiamond();
         }
         else
         {

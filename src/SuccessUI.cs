@@ -727,13 +727,11 @@ public class SuccessUI : MonoBehaviour
     {
         vp_Timer.In(0.2f, () =>
         {
-            // The kill bonus is added here but never used; only levelCoin is scrolled into
-            // resultGold.
             BigInteger big = levelCoin + GameGlobal.LevelGoldReward;
             GoldImg.gameObject.SetActive(true);
             RewardNumText.gameObject.SetActive(true);
             // The cast to int overflows for rewards beyond the int range.
-            StartCoroutine(ScrollNumEffect(0, (int)levelCoin));
+            StartCoroutine(ScrollNumEffect(0, (int)big));
 
             /// 在这等待2秒接收奖励
             vp_Timer.In(2f, () =>

@@ -84,7 +84,7 @@ public class UIShopUpGroup : MonoBehaviour
             UIShopMgr.Instance.uiShop.ShowHind("购买失败");
             return;
         }
-        // Diamond purchases neither raise the count nor refresh the wealth bar or the price.
+        // Diamond purchases raise neither the count nor the price.
         if (present_diamond >= ShowPrice)
         {
             var tmp = SlotDataMgr.Instance.FindPlaceAndAddItemByLevel(uiShopItemDate.itemModel.type,
@@ -98,6 +98,7 @@ public class UIShopUpGroup : MonoBehaviour
             present_diamond -= ShowPrice;
             SingletonBehaviour<GamePlayerInfo>.Instance.Diamond = BigIntegerUnitCsv.instance.Big2Str(present_diamond);
             UIShopMgr.Instance.uiShop.ShowHind("购买成功");
+            wealthBar.UpWealthBarData();
         }
         else
         {

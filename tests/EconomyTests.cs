@@ -167,6 +167,7 @@ public class EconomyTests : GameTest
         Assert.Equal("racket_4(Clone)", GameObject.Find("ShopModelCamera(Clone)").transform.Find("Rotate").GetChild(0).name);
         Buy();
         Assert.Equal("20", GamePlayerInfo.Instance.Diamond);
+        Assert.Equal("20", GameObject.Find("UIShop(Clone)").GetComponentInChildren<WealthBar>().DiamondText.text);
         Assert.Equal(4, At(-75).level);
 
         Pick(1);

@@ -267,6 +267,7 @@ public class HudTests : GameTest
         var first = ui.GetCurrentRandomPlace().sceneBombList.ToArray();
         ui.DecBossHp();
         Click(ui.RestartBtn);
+        Assert.Equal(1f, ui.BossHpImg.fillAmount);
         Assert.All(first, b => Assert.True(b == null));
         Assert.Equal(3, ui.GetCurrentRandomPlace().sceneBombList.Count);
         ui.DecBossHp();

@@ -139,6 +139,7 @@ public class MenuTests : GameTest
         Assert.Equal(Vector3.zero, GameObject.Find("VariableJoystickAss(Clone)").transform.localScale);
 
         Drag(s, 120);
+        Assert.False(s.StartBtn.interactable);
         Assert.Equal(4, GameGlobal.CurrentLevelID);
         Assert.Equal("1-4", s.LevelNameText.text);
         Assert.Equal(new[] { 3 }, Enumerable.Range(0, 10).Where(i => Circles(s)[i].GetChild(5).gameObject.activeSelf));
@@ -181,6 +182,7 @@ public class MenuTests : GameTest
         Assert.Equal("购买减少粗细道具", s.BuyTitle.text);
         s.DiamondBtn.onClick.Invoke();
         Assert.Equal("15", GamePlayerInfo.Instance.Diamond);
+        Assert.Equal("15", s.diamondText.text);
         Assert.Equal("3", s.ItemWidthNumText.text);
         Assert.False(s.ItemWidthAddBtn.transform.parent.gameObject.activeSelf);
         Assert.False(s.BuyUITrans.gameObject.activeSelf);
@@ -329,6 +331,7 @@ public class MenuTests : GameTest
         IAPButton.CompleteNextPurchaseForTest = true;
         var ui = Buy(s, "zh-CN");
         Assert.Equal("80", GamePlayerInfo.Instance.Diamond);
+        Assert.Equal("80", s.diamondText.text);
         ui.GetComponent<RechargeUI>().CloseBtn.onClick.Invoke();
         UnityHost.Step(0.02f);
         Assert.True(ui == null);

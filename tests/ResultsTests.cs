@@ -14,6 +14,7 @@ public class ResultsTests : GameTest
     void Level(int level)
     {
         StartRankServer();
+        GameGlobal.LevelGoldReward = 0; // an app restart
         LevelFixture.Build(level);
         var s = Resources.Load<GameObject>("UISuccess").GetComponent<SuccessUI>();
         foreach (GameObject g in new[] { s.BObj, s.AObj, s.SObj, s.SSObj, s.SSSObj })
@@ -48,6 +49,7 @@ public class ResultsTests : GameTest
         GamePlayerInfo.Instance.Gold = "1000";
         Level(2);
         UnityHost.Run(25f, 0.25f);
+        GameGlobal.LevelGoldReward = 58; // the run's combo gold
         LevelFixture.Find(LevelFixture.Player).transform.position = LevelDataMgr.instance.GetCurrentLevelEndPos();
         UnityHost.Run(2.1f);
         var ui = GameObject.Find("UISuccess(Clone)").GetComponent<SuccessUI>();
@@ -64,18 +66,18 @@ public class ResultsTests : GameTest
         Assert.False(ui.GetBtn.interactable);
 
         UnityHost.Run(4.5f);
-        Assert.Equal("480", ui.RewardNumText.text);
+        Assert.Equal("538", ui.RewardNumText.text); // level gold 480 plus combo gold 58
         Assert.True(ui.GetBtn.interactable);
         Assert.Equal(1, GamePlayerInfo.Instance.SuccessNum);
         Assert.False(ui.LuckyButton.gameObject.activeSelf);
         ui.DoubleGetBtn.onClick.Invoke();
         UnityHost.Run(2f);
-        Assert.Equal("1.44K", ui.RewardNumText.text);
+        Assert.Equal("1.614K", ui.RewardNumText.text);
         Assert.False(ui.DoubleGetBtn.interactable);
 
         ui.GetBtn.onClick.Invoke();
         UnityHost.Step(0.02f);
-        Assert.Equal("2.44K", GamePlayerInfo.Instance.Gold);
+        Assert.Equal("2.614K", GamePlayerInfo.Instance.Gold);
         Assert.True(ui == null && gaming == null);
         Assert.True(MainUI.Instance.transform.GetChild(1).gameObject.activeSelf);
         Assert.Equal(3, GamePlayerInfo.Instance.PlayerMaxCanPlayLevel);
