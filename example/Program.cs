@@ -20,7 +20,9 @@ music.Bg3 = Resources.Load<AudioClip>("Bg3");
 client.GetComponent<AudioSource>().clip = music.Bg1;
 client.AddComponent<HUDFPS>().enabled = false; // the scene keeps it off until the loading screen goes
 client.AddComponent<RecordInitialization>();
-Prefabs.Clips(Prefabs.Child(Prefabs.Scene<MainFrameUI>("MainFrameUI").gameObject, "Frame", typeof(Animation)).GetComponent<Animation>(), "startGame");
+var shrink = Prefabs.Child(Prefabs.Scene<MainFrameUI>("MainFrameUI").gameObject, "Frame", typeof(Animation));
+Prefabs.Clips(shrink.GetComponent<Animation>(), "startGame");
+shrink.transform.SetAsFirstSibling(); // the frame's first child plays its shrink
 Prefabs.Make<LoadingUI>("LoadingUI");
 Prefabs.Make<MainUI>("MainUI");
 
