@@ -126,7 +126,7 @@ public class RankTests : GameTest
         gaming.timeSpend = 12.5f;
         var ui = UnityHost.NewPrefab("UISuccess");
         Prefabs.Child(ui, "newbest");
-        Prefabs.Child(ui, "RewardNum", typeof(Animation), typeof(SoundHelp));
+        Prefabs.Child(ui, "RewardNum", typeof(RectTransform), typeof(Animation), typeof(SoundHelp));
         Prefabs.Child(ui, "SlotSlider/Image", typeof(Image));
         ui.AddComponent<SuccessUI>().successUiSlotSlider = Prefabs.Child(ui, "SlotSlider", typeof(SuccessUISlotSlider)).GetComponent<SuccessUISlotSlider>();
         var sui = (SuccessUI)Prefabs.Add(ui, typeof(SuccessUI));
