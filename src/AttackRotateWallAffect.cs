@@ -22,6 +22,7 @@ public class AttackRotateWallAffect : AffectBase
     {
         // 取消时间间隔
         vp_Timer.CancelAll("ResetInvincible");
+        isInvincible = false;
         target.OnCollisionStayAction -= OnCollision;
         base.ReturnGo();
     }
@@ -197,7 +198,7 @@ public class AttackRotateWallAffect : AffectBase
             {
                 InvincibleByTime(wudiTime);
                 // A voice line plays when 3 damaging hits land within 10 s of the first; hits at
-                // 0, 4 and 9 s trigger it, and counting restarts.
+                // 0, 4 and 9 s trigger it. Counting restarts after every third hit.
                 if (colNum == 0)
                     colTime = Time.time;
 
@@ -205,10 +206,10 @@ public class AttackRotateWallAffect : AffectBase
                 if (colNum >= 3)
                 {
                     float tim= Time.time - colTime;
+                    colTime = Time.time;
+                    colNum = 0;
                     if (tim <= 10)
                     {
-                        colTime = Time.time;
-                        colNum = 0;
                         if (GameGlobal.VoiceType == 1)
                         {
                             if (UnityEngine.Random.Range(1, 100) <= 100)

@@ -27,8 +27,8 @@ public class CaAttrAffect :AffectBase,ICaAttr
 
     List<AffectBase> attrs = new List<AffectBase>();
     /// <summary>
-    /// Collects the target's health pools named by this effect, then returns itself right away, so
-    /// it acts only during Initial.
+    /// Takes count from each of the target's health pools named by this effect, then returns itself
+    /// right away, so it acts only during Initial.
     /// </summary>
     public override void Initial(AffectData msg)
     {
@@ -37,7 +37,8 @@ public class CaAttrAffect :AffectBase,ICaAttr
         // The list field is reused across pooled uses, so it is cleared before refilling.
         attrs.Clear();
         AttrVHHelp.GetAffects(target, this, attrs);
-
+        for (int i = 0; i < attrs.Count; i++)
+            (attrs[i] as AttrVHAffect).ChangeHP(-count);
 
         target.ReturnGOAff(this);
 

@@ -168,7 +168,7 @@ public class CollisionGiveAffect : AffectBase
 
     void OnExit(Collider otherCollider)
     {
-        // Only the first stored entry for this collider is handled per exit.
+        // Every stored entry for this collider is handled, one per call.
         CollideAffect ca = GetCollideAffect(otherCollider);
         if (ca == null)
         {
@@ -177,6 +177,7 @@ public class CollisionGiveAffect : AffectBase
         }
         ExitCollider(ca);
         ca.ExitCollision();
+        OnExit(otherCollider);
     }
     /// <summary>
     /// Only type 1 throttles. Example with invertalTime 1 and a last hit at 5.2s: a stay at 6.0s is

@@ -36,10 +36,10 @@ public class EnemyProductAffect : AffectBase
 
     private void DelayCreateFloor(float dt)
     {
+        // The handler unsubscribes on its first pass, so the spawn runs once.
+        SingletonBehaviour<Updater>.Instance.onUpdate -= DelayCreateFloor;
         for (int i = 0; i < enemyNum; i++)
         {
-            // The handler unsubscribes on its first pass, so the spawn runs once.
-            SingletonBehaviour<Updater>.Instance.onUpdate -= DelayCreateFloor;
             System.Action<GameObject> setPos = (go) =>
             {
                 go.transform.position =  RandomPos();

@@ -959,6 +959,7 @@ public class GamingUI : MonoBehaviour
 
     public UnityEngine.UI.Text EliminateNumText;
     public bool isPass = false;
+    Color eliminateColor; // the counter's color before the pass turned it green
 
     /// <summary>
     /// LateUpdate copies ava.cur into curHp every frame, so a value written by DecHp or SetData
@@ -1023,6 +1024,9 @@ public class GamingUI : MonoBehaviour
 
     private void InitEliminateNum()
     {
+        if (isPass)
+            EliminateNumText.color = eliminateColor;
+        isPass = false;
         EliminateNumText.text = "消灭病毒数:  "  + 0 + "/"  +
             LevelDataMgr.instance.GetCurentLevelCsvData().NeedNum;
     }
@@ -1037,6 +1041,7 @@ public class GamingUI : MonoBehaviour
         {
                 GameObject go  = EliminateNumText.transform.GetComponent<Animation>().gameObject;
                 go.GetComponent<Animation>().Play("Condition");
+                eliminateColor = EliminateNumText.color;
                 EliminateNumText.color = Color.green;
                 isPass = true;
         }

@@ -15,6 +15,12 @@ public class PlayerBuffAffect : AffectBase
         }
     }
 
+    public override void ReturnGo()
+    {
+        target.UpdateAction -= OnUpdate;
+        base.ReturnGo();
+    }
+
     public override void Initial(AffectData msg)
     {
         base.Initial(msg);

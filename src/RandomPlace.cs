@@ -112,6 +112,7 @@ public class RandomPlace : MonoBehaviour
                 if (partsLst.Count > 0)
                 {
                     partsLst.Remove(piece);
+                    putpartLst.Add(piece);
                     putInsideBounds(0);
                     GS2Runner.LoadPrefab("CellExpolde", ooo =>
                     {

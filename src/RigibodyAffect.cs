@@ -7,11 +7,11 @@ using GS2;
 public class RigibodyAffect : AffectBase
 {
     public Rigidbody rigi;
+    bool addedRigi;
     public override void ReturnGo()
     {
-        // The body is destroyed on return whether it was added in Initial or already on the
-        // target.
-        if (rigi != null)
+        // Only a body added in Initial is destroyed on return; one already on the target stays.
+        if (rigi != null && addedRigi)
         {
             Destroy(rigi);
         }
@@ -24,6 +24,7 @@ public class RigibodyAffect : AffectBase
         if (rigi == null)
         {
             rigi = target.gameObject.AddComponent<Rigidbody>();
+            addedRigi = true;
         }
 
         RigibodyCD cd = selfCData as RigibodyCD;

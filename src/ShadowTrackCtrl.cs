@@ -90,10 +90,10 @@ public class ShadowTrackCtrl : MonoBehaviour
     {
         // At 10 samples per second, 1.25 s gives sample index 12.
         float tim = useTime * 10;
-        num = (int)tim;
+        // A long frame may jump past the end, so num stops two points before it and num + 1 stays
+        // in range for the reads below, which still run after Destroy is requested.
+        num = Mathf.Min((int)tim, dataList.Count - 2);
 
-        // Stops two points before the end so num + 1 stays in range; the later reads in this call
-        // still run after Destroy is requested.
         if (num + 2 >= dataList.Count)
         {
             Destroy(gameObject);

@@ -68,8 +68,8 @@ public class ShooterCommonAffect : AffectBase
         this.offsetPos = data.offsetPos;
         this.soundName = data.fireEffect;
         this.bulletNum = data.bulletNum;
-        // branchs is copied into an array; if it is empty, the modulo in Fire divides by zero.
-        this.angles = data.branchs.ToArray();
+        // branchs is copied into an array; an empty list fires straight ahead.
+        this.angles = data.branchs.Count > 0 ? data.branchs.ToArray() : new int[] { 0 };
         this.firstDelay = data.firstDelay;
         this.fireCD = data.fireCD;
         this.fireType = data.fireType;

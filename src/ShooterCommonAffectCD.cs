@@ -52,6 +52,6 @@ public class ShooterCommonAffectCD : AffectConfigData
     }
     object GetFireEffect()
     {
-        return GS2Runner.GetFilesName("GS2Runner.ParticlePath");
+        return GS2Runner.GetFilesName(GS2Runner.ParticlePath);
     }
 }

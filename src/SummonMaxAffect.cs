@@ -42,8 +42,8 @@ public class SummonMaxAffect: AffectBase, ICanFire
 
     public override void Initial(AffectData msg)
     {
-        // Sets the affect name to PlayerFireAffect at run time.
-        this.affectName = "PlayerFireAffect";
+        // Sets the affect name to SummonMaxAffect at run time.
+        this.affectName = "SummonMaxAffect";
         this.startTime = Time.time;
         BattleEventCenter.BeforeUnitExit+=OnUnitExit;
         BattleEventCenter.OnUnitEnter += OnUnitEnter;

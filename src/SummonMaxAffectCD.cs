@@ -7,11 +7,10 @@ using UnityEngine;
 public class SummonMaxAffectCD : AffectConfigData
 {
     /// <summary>
-    /// Range applies only in the inspector; the default of 0 is outside it and would block all
-    /// firing.
+    /// Range applies only in the inspector; the default matches the affect's own limit of 3.
     /// </summary>
     [Range(1,100)]
-    public float Max = 0;
+    public float Max = 3;
     public SummonMaxAffectCD()
     {
         this.typeName = "SummonMaxAffect";

@@ -198,7 +198,7 @@ public class AffectTests : GameTest
         var s = Make(Gun(FireTypeGS2.Allways, new UnitConfigData { pName = "Bullet", modelName = "Ball" }), new SummonMaxAffectCD { Max = 1 });
         UnityHost.Run(0.3f);
         Give(s, new SummonMaxAffectCD { Max = 3 });
-        Assert.Single(s.affs.OfType<SummonMaxAffect>());
+        Assert.Equal("SummonMaxAffect", s.affs.OfType<SummonMaxAffect>().Single().affectName);
         UnityHost.Run(0.5f);
         Assert.Equal(4, Units("Bullet").Count); // the new cap counts only bullets fired after it
     }
@@ -245,11 +245,12 @@ public class AffectTests : GameTest
     [Fact]
     public void CollisionGiveType2TakesItsAffectsBackOnExitOrWhenReturned()
     {
-        var giver = Make(new CollistionGiveAffectCD { GiveType = 2, affectNames = { new RotateActorAffectCD() } });
+        var giver = Make(new CollistionGiveAffectCD { GiveType = 2, affectNames = { new RotateActorAffectCD(), new MetalAffectCD() } });
         var other = Make();
         Collider c = other.GetModelCollider();
         giver.gameObject.SendMessage("OnTriggerEnter", c);
         Assert.NotNull(other.GetAffect<RotateActorAffect>());
+        Assert.NotNull(other.GetAffect<MetalAffect>());
         giver.gameObject.SendMessage("OnTriggerExit", c);
         Assert.Empty(other.affs);
         giver.gameObject.SendMessage("OnTriggerEnter", c);
@@ -294,6 +295,12 @@ public class AffectTests : GameTest
         u.ReturnGOAff(u.GetAffect<RigibodyAffect>());
         UnityHost.Step(1 / 30f);
         Assert.True(rb == null);
+
+        var own = Make().gameObject.AddComponent<Rigidbody>(); // the unit's own body stays when the affect goes
+        Unit holder = own.GetComponent<Unit>();
+        holder.ReturnGOAff(Give(holder, new RigibodyCD { MassKey = 2 }));
+        UnityHost.Step(1 / 30f);
+        Assert.False(own == null);
     }
 
     [Fact]
@@ -341,12 +348,18 @@ public class AffectTests : GameTest
     }
 
     [Fact]
-    public void CaAttrNamesItsAttributeAndReturnsItself()
+    public void CaAttrTakesItsCountFromTheNamedHealthPoolAndReturnsItself()
     {
-        var u = Make();
-        var ca = Give(u, new CaAttrCD { nameAttr = "hp" });
+        GameDataLoader.LoadAll();
+        var u = Make(new AttrVHCD { nameAttr = "hp" });
+        var hp = u.GetAffect<AttrVHAffect>();
+        float full = hp.cur;
+        var ca = Give(u, new CaAttrCD { nameAttr = "hp", count = 2 });
         Assert.Equal("hp", ((ICaAttr)ca).GetNameAttr());
-        Assert.Empty(u.affs);
+        Assert.Equal(full - 2, hp.cur);
+        Give(u, new CaAttrCD { nameAttr = "mp" });
+        Assert.Equal(full - 2, hp.cur);
+        Assert.Equal(new AffectBase[] { hp }, u.affs);
         UnityHost.Step(1 / 30f);
         Assert.True(ca == null);
     }

@@ -195,6 +195,7 @@ public class HudTests : GameTest
                     .AddComponent<MeshRenderer>();
         });
         var balls = Object.FindObjectsOfType<ComboBall>().OrderBy(b => b.name).Select(b => b.gameObject).ToArray();
+        Color plain = ui.EliminateNumText.color;
         Touch(balls[0]);
         Assert.Equal("+10", ui.GoldBuff.text);
         Assert.True(ui.perfectAni.IsPlaying("perfect_show"));
@@ -221,6 +222,8 @@ public class HudTests : GameTest
         Assert.True(balls[0].GetComponentInChildren<MeshRenderer>().enabled);
         Assert.True(balls[0].GetComponent<SphereCollider>().enabled);
         Assert.Equal("消灭病毒数:  0/5", ui.EliminateNumText.text);
+        Assert.False(ui.isPass);
+        Assert.Equal(plain, ui.EliminateNumText.color);
     }
 
     [Fact]
@@ -272,5 +275,11 @@ public class HudTests : GameTest
         Assert.Equal(3, ui.GetCurrentRandomPlace().sceneBombList.Count);
         ui.DecBossHp();
         Assert.Equal(2 / 3f, ui.BossHpImg.fillAmount, 3);
+
+        ui.GetCurrentRandomPlace().InitpartsLstByNum(40); // frames never overlap one another
+        var frames = GameObject.FindGameObjectsWithTag("BombFrame").Select(f => f.GetComponent<BoxCollider>().bounds).ToArray();
+        Assert.Equal(43, frames.Length);
+        for (int i = 0; i < frames.Length; i++)
+            for (int j = i + 1; j < frames.Length; j++) Assert.False(frames[i].Intersects(frames[j]));
     }
 }

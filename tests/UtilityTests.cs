@@ -27,6 +27,11 @@ public class UtilityTests : GameTest
         UnityHost.Step(0.02f);
         Assert.Same(lent, again);
         Assert.True(again.activeSelf);
+
+        GameObject outer = null, inner = null; // a callback that borrows again is served after it, once
+        pool.Borrow(go => { if (outer == null) { outer = go; pool.Borrow(g => inner = g); } });
+        Assert.NotNull(inner);
+        Assert.NotSame(outer, inner);
     }
 
     [Fact]

@@ -34,10 +34,11 @@ namespace DORLAVEL
                     yield return 0;
                 else
                 {
-                    borrows[0]?.Invoke(Borrow());
-                    // Removed only after the callback, so a callback that borrows again appends
-                    // behind the current request.
+                    // Removed before the callback, so a callback that borrows again is served
+                    // next and not handed back this request.
+                    var callback = borrows[0];
                     borrows.RemoveAt(0);
+                    callback?.Invoke(Borrow());
                 }
             }
         }
