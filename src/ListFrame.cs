@@ -212,7 +212,7 @@ public class ListFrame : MonoBehaviour
                 {
                     var data = new ListFrameRankData();
                     data.rank = 3;
-                    data.time = double.Parse(LevelDataManagerCsv.instance.GetLevelDataList()[GameGlobal.CurrentLevelID].RankedTime);
+                    data.time = double.Parse(LevelDataManagerCsv.instance.GetLevelDataList()[GameGlobal.CurrentLevelID == 0 ? 1 : GameGlobal.CurrentLevelID].RankedTime);
                     data.nickName = "player_" + Random.Range(1000, 9999);
                     listFrameRankDatas.Add(data);
                 }

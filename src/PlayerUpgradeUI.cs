@@ -104,6 +104,7 @@ public class PlayerUpgradeUI : MonoBehaviour
         // Resets to the general info view, so reopening shows no stale selection.
         SelectInfoTrans.gameObject.SetActive(false);
         InfoTrans.gameObject.SetActive(true);
+        Tog1.isOn = Tog2.isOn = Tog3.isOn = Tog4.isOn = Tog5.isOn = false;
         // Stops the delayed PlayAni from OnEnable so it cannot fire after the screen closes.
         vp_Timer.CancelAll("PlayAni");
 

@@ -150,9 +150,9 @@ public class SelectLevelUI : MonoBehaviour
             LF.GetListFarme(GameGlobal.CurrentLevelID);
         }
 
-        // This second call always uses CurrentLevelID, so with an ID of 0 it runs after the
-        // fallback above and the frame ends on level 0.
-        LF.GetListFarme(GameGlobal.CurrentLevelID);
+        // This second call asks for the same level as the one above, with the same fallback for an
+        // ID of 0.
+        LF.GetListFarme(GameGlobal.CurrentLevelID == 0 ? GamePlayerInfo.Instance.PlayerMaxCanPlayLevel : GameGlobal.CurrentLevelID);
 
         // No boost is selected when the screen opens; a toggle or an ad reward sets one.
         GamePlayerInfo.Instance.UsingPreItemID = 0;
@@ -607,12 +607,17 @@ public class SelectLevelUI : MonoBehaviour
         }
     }
     /// <summary>
-    /// The ad reward gives 1 boost and selects it straight away as the active boost.
+    /// The ad reward gives 1 boost and selects it straight away as the active boost, on its toggle
+    /// too, which StartGame reads.
     /// </summary>
     void ADRewardCallBack()
     {
         ModifyPreItemNumData(currentBuyItemID - 1, 1);
         BuyUITrans.gameObject.SetActive(false);
+        ItemMoveTog.isOn = currentBuyItemID == 1;
+        ItemWidthTog.isOn = currentBuyItemID == 2;
+        ItemLengthTog.isOn = currentBuyItemID == 3;
+        ItemHpCDTog.isOn = currentBuyItemID == 4;
 
         GamePlayerInfo.Instance.UsingPreItemID = currentBuyItemID;
         SetPrePropImg();

@@ -31,13 +31,14 @@ public class SettingUI : MonoBehaviour
     UpNameData upNameData;
     /// <summary>
     /// LoadPrefab may call back later; upNameGo is read right after, so this relies on the callback
-    /// having already run.
+    /// having already run. The dialog is made once and shown again on later presses.
     /// </summary>
     void OnReName()
     {
         GS2Runner.LoadPrefab("UpNameData", obj =>
         {
-            upNameGo = GameObject.Instantiate(obj);
+            if (upNameGo == null)
+                upNameGo = GameObject.Instantiate(obj);
         });
         if (upNameData == null)
         {

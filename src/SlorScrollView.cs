@@ -28,11 +28,13 @@ public class SlorScrollView : ScrollRect
     }
 
     /// <summary>
-    /// Moves the content every frame whether or not isRotate is set. Since speedTmp starts at 0 and
-    /// never increases here, the content stays still.
+    /// Moves the content every frame; while isRotate is set the speed builds up by accelerat per
+    /// second.
     /// </summary>
     private void Update()
     {
+        if (isRotate)
+            speedTmp += accelerat * Time.deltaTime;
         // Clamps the speed to angleSpeed.
         if (speedTmp >= angleSpeed)
         {

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using Sirenix.Utilities;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -173,7 +174,7 @@ public class SlotDataMgr : MonoBehaviour
             // These locals are declared inside the loop so that each load callback captures its
             // own values.
             string[] strPosArray = posStrArray[i].Split(',');
-            Vector3 v3 = new Vector3(float.Parse(strPosArray[0]), float.Parse(strPosArray[1]), 0f);
+            Vector3 v3 = new Vector3(float.Parse(strPosArray[0], CultureInfo.InvariantCulture), float.Parse(strPosArray[1], CultureInfo.InvariantCulture), 0f);
             int lvv = int.Parse(lvArray[i]);
             PlayerEffectType type = (PlayerEffectType)int.Parse(typeArray[i]);
             GS2Runner.LoadPrefab("PingpongItem",
@@ -232,7 +233,7 @@ public class SlotDataMgr : MonoBehaviour
                     GameObject go = Instantiate(obj);
                     go.transform.SetParent(PlaceTrans);
                     go.transform.localScale = new Vector3(1, 1, 1);
-                    go.transform.localPosition = new Vector3(float.Parse(strPosArray[0]), float.Parse(strPosArray[1]), 0f);
+                    go.transform.localPosition = new Vector3(float.Parse(strPosArray[0], CultureInfo.InvariantCulture), float.Parse(strPosArray[1], CultureInfo.InvariantCulture), 0f);
                     PlaceList.Add(go.transform);
                 });
             }
@@ -247,7 +248,7 @@ public class SlotDataMgr : MonoBehaviour
         string _str = "";
         for (int i = 0; i < PlaceList.Count; i++)
         {
-            string str = PlaceList[i].transform.localPosition.x + "," + PlaceList[i].transform.localPosition.y;
+            string str = PlaceList[i].transform.localPosition.x.ToString(CultureInfo.InvariantCulture) + "," + PlaceList[i].transform.localPosition.y.ToString(CultureInfo.InvariantCulture);
             if (i != PlaceList.Count - 1)
             {
                 str = str + "#";
@@ -286,7 +287,7 @@ public class SlotDataMgr : MonoBehaviour
         string _str = "";
         for (int i = 0; i < ItemList.Count; i++)
         {
-            string str = ItemList[i].transform.position.x + "," + ItemList[i].transform.position.y;
+            string str = ItemList[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + ItemList[i].transform.position.y.ToString(CultureInfo.InvariantCulture);
             if (i != ItemList.Count - 1)
             {
                 str = str + "#";
@@ -327,12 +328,10 @@ public class SlotDataMgr : MonoBehaviour
         {
             ItemPosIndexList.Clear();
         }
-        for (int i = 0; i < PlaceList.Count; i++)
+        // One index per item, in ItemList order, as ChangeItemPosBySlotIndex pairs them.
+        foreach (Transform t in ItemList)
         {
-            if (CheckPlaceHasItem(PlaceList[i]))
-            {
-                ItemPosIndexList.Add(i);
-            }
+            ItemPosIndexList.Add(PlaceList.FindIndex(p => Mathf.Abs(p.position.x - t.position.x) <= 1f && Mathf.Abs(p.position.y - t.position.y) <= 1f));
         }
     }
     public List<int> ItemPosIndexList;
@@ -344,6 +343,10 @@ public class SlotDataMgr : MonoBehaviour
     {
         // The indexes are taken before PlaceList is cleared, since they are computed from it.
         SaveCurrentItemPosIndex();
+        foreach (Transform child in PlaceTrans)
+        {
+            Destroy(child.gameObject);
+        }
         PlaceList.Clear();
 
         string[] PosArray = MergeSlotDataManagerCsv.instance.GetPosListByNum(slotNum).Split('#');
@@ -480,6 +483,7 @@ public class SlotDataMgr : MonoBehaviour
             if (!CheckPlaceHasItem(trans))
             {
                 tempV3 = trans.position;
+                Vector3 v3 = tempV3; // the callback may run after another call has moved tempV3
                 GS2Runner.LoadPrefab("PingpongItem",
                         (obj) =>
                         {
@@ -489,8 +493,8 @@ public class SlotDataMgr : MonoBehaviour
                             tempObj = go;
                             ItemList.Add(go.transform);
                             go.transform.SetParent(ItemTrans, false);
-                            go.GetComponent<Item>().SetOriginalPos(tempV3);
-                            go.transform.position = tempV3;
+                            go.GetComponent<Item>().SetOriginalPos(v3);
+                            go.transform.position = v3;
                         });
                 return true;
             }
@@ -499,7 +503,7 @@ public class SlotDataMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// Drops the most recently created item from 800 units above tempV3 down to tempV3.y over 0.1
+    /// Drops the item in tempObj from 800 units above tempV3 down to tempV3.y over 0.1
     /// s.
     /// </summary>
     private void DoAnimation()
@@ -615,9 +619,9 @@ public class SlotDataMgr : MonoBehaviour
             go.transform.SetParent(ItemTrans, false);
             if (isNeedAnimation == true)
             {
-                // DoAnimation reads tempObj and tempV3 0.05 s later, so it acts on whichever item
-                // was created last.
-                vp_Timer.In(0.05f, DoAnimation);
+                // DoAnimation reads tempObj and tempV3 0.05 s later, so they are set back to this
+                // item first.
+                vp_Timer.In(0.05f, () => { tempObj = go; tempV3 = v3; DoAnimation(); });
             }
         });
     }

@@ -52,18 +52,18 @@ public class SlotTrigger : MonoBehaviour
     public void Initial(List<SlotItem> slotItemLis, Action<int, SlotItem> action)
     {
         OnResult = action;
-        this.slotItemLis = slotItemLis;
         // Cell 2 is the next to leave the bottom, and item 2 is the next to be shown, following
         // the items placed below.
         cellIndex = 2;
         itemIndex = 2;
-        // With fewer than three items the cells are left unset and the state stays as it was, so
-        // StartRotate refuses to run.
+        // With fewer than three items the list is not taken: the cells, the list and the state stay
+        // as they were.
         if (slotItemLis.Count < 3)
         {
             Debug.LogError("数据量不能小于三个");
             return;
         }
+        this.slotItemLis = slotItemLis;
         // Cells show items 1, 0 and the last item, so scrolling down brings item 2, 3 and so on in
         // list order.
         slotCells[0].UpdateCell(slotItemLis[1]);

@@ -310,8 +310,8 @@ public class SuccessUI : MonoBehaviour
             RateCalMode3(LevelDataMgr.instance.GetCurentLevelCsvData().TimeRates, LevelDataMgr.instance.GetCurentLevelCsvData().GoldRates);
         }
 
-        // Level ID 0 reads its best time and ranked-time threshold from level 1, but the best time
-        // is saved back under 0 in updateRecordAni.
+        // Level ID 0 reads its best time and ranked-time threshold from level 1, and updateRecordAni
+        // saves its best time under 1 too.
         if (GameGlobal.CurrentLevelID == 0)
         {
             lastTime = GamePlayerInfo.Instance.GetLastTimeToLevel(1);
@@ -392,7 +392,7 @@ public class SuccessUI : MonoBehaviour
             newbestGo.SetActive(true);
             if (GameGlobal.CurrentLevelID == 0)
             {
-                GamePlayerInfo.Instance.SetLastTimeToLevel(0, timeSpend);
+                GamePlayerInfo.Instance.SetLastTimeToLevel(1, timeSpend);
             }
             else
             {
@@ -730,8 +730,7 @@ public class SuccessUI : MonoBehaviour
             BigInteger big = levelCoin + GameGlobal.LevelGoldReward;
             GoldImg.gameObject.SetActive(true);
             RewardNumText.gameObject.SetActive(true);
-            // The cast to int overflows for rewards beyond the int range.
-            StartCoroutine(ScrollNumEffect(0, (int)big));
+            StartCoroutine(ScrollNumEffect(0, big));
 
             /// 在这等待2秒接收奖励
             vp_Timer.In(2f, () =>
@@ -775,13 +774,13 @@ public class SuccessUI : MonoBehaviour
     /// <param name="big"></param>
     /// <param name="endValue"></param>
     /// <returns></returns>
-    IEnumerator ScrollNumEffect(BigInteger big, int endValue)
+    IEnumerator ScrollNumEffect(BigInteger big, BigInteger endValue)
     {
         /// 播放音效
         RewardNumTextSound.PlaySound();
         float timer = 0.0f;
         BigInteger startInt = big;
-        int endInt = endValue;
+        BigInteger endInt = endValue;
         // 50 steps from start to end; below 50 the step is 1. For example, 0 to 1200 goes up 24 at
         // a time.
         BigInteger addint = (endInt - startInt) / 50;

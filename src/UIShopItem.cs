@@ -82,8 +82,10 @@ public class UIShopItem : VerticalLoopListItem
         }
 
         numText.text = uiShopItemDate.itemModel.mergeOrder.ToString();
-        // Both the normal icon and the mask sprite are built on each render; IsShoping chooses
-        // which one to show.
+        // Both the normal icon and the mask sprite are built on each render, replacing the last
+        // ones; IsShoping chooses which one to show.
+        Destroy(imgSprite);
+        Destroy(maskSprite);
         tex = GS2Runner.LoadRes<Texture2D>("AssetLib/Art/Texture/" + uiShopItemDate.itemModel.iconPath + ".png");
         imgSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f),
             100);

@@ -212,7 +212,7 @@ public class UIShopUpGroup : MonoBehaviour
         uiShopShowModel.gameObject.SetActive(false);
     }
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         Destroy(uiShopShowModel.gameObject);
     }

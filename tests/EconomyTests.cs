@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -75,12 +76,45 @@ public class EconomyTests : GameTest
         Assert.Same(b, At(75));
         Assert.Same(c, At(-75));
 
+        var mgr = SlotDataMgr.Instance; // a new slot, then a new layout: each item keeps its slot, old slots go
+        mgr.AddNewSlot();
+        UnityHost.Run(0.05f);
+        Assert.Equal(5, mgr.PlaceList.Count);
+        Assert.Same(b, At(75));
+        Assert.Same(c, At(-75));
+        mgr.CreateNewSlotByNum(6);
+        UnityHost.Run(0.05f);
+        Assert.Equal(6, mgr.PlaceTrans.childCount);
+        Assert.Same(b, At(75));
+        mgr.AddItemByPosAndLevel(new Vector3(-225, 150, 0), 4, 1, true); // two drops close together both land
+        mgr.AddItemByPosAndLevel(new Vector3(-75, 150, 0), 5, 1, true);
+        UnityHost.Run(0.3f);
+        Assert.Equal(new Vector3(-225, 150, 0), mgr.ItemList.Single(t => t.GetComponent<Item>().level == 4).position);
+        Assert.Equal(new Vector3(-75, 150, 0), mgr.ItemList.Single(t => t.GetComponent<Item>().level == 5).position);
+
         UnityHost.Reset(keepPersistentData: true);
         Board(progress: 6);
         Assert.Equal(5, SlotDataMgr.Instance.PlaceList.Count);
         Assert.Equal(2, At(75).level);
         Assert.Equal(3, At(-75).level);
         Assert.Null(At(-225));
+    }
+
+    [Fact]
+    public void SavedItemPositionsReadBackUnderACommaDecimalCulture()
+    {
+        var was = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Board("1");
+            SlotDataMgr.Instance.ItemList[0].position = new Vector3(-224.5f, 300.25f, 0);
+            SlotDataMgr.Instance.SaveItemPosList();
+            UnityHost.Reset(keepPersistentData: true);
+            Board();
+            Assert.Equal(new Vector3(-224.5f, 300.25f, 0), SlotDataMgr.Instance.ItemList[0].position);
+        }
+        finally { CultureInfo.CurrentCulture = was; }
     }
 
     [Fact]

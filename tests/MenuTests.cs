@@ -193,6 +193,13 @@ public class MenuTests : GameTest
         Assert.Equal(3, GamePlayerInfo.Instance.UsingPreItemID);
         Assert.Equal("长度降低", s.PrePropInfoText.text);
         Assert.Equal("[0,3,1,0]", GamePlayerInfo.Instance.PreItemDataNumList);
+
+        GameObject.Find("Client").AddComponent<SoundBgMusicHelp>(); // the earned boost is the one the level starts with
+        UnityHost.Run(1f);
+        s.StartBtn.onClick.Invoke();
+        UnityHost.Run(0.55f);
+        Assert.Equal(3, GamePlayerInfo.Instance.UsingPreItemID);
+        Assert.Equal("[0,3,0,0]", GamePlayerInfo.Instance.PreItemDataNumList);
     }
 
     [Fact]

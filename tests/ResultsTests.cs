@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using GameHttps;
 using UnityEngine;
 using UnityEngine.UI;
@@ -103,6 +104,16 @@ public class ResultsTests : GameTest
     }
 
     [Fact]
+    public void ARewardBeyondTheIntRangeCountsUpAndCanBeClaimed()
+    {
+        Level(2);
+        GameGlobal.LevelGoldReward = 3000000000;
+        var ui = Finish(45f);
+        Assert.Equal(BigIntegerUnitCsv.instance.Big2Str(3000000360), ui.RewardNumText.text);
+        Assert.True(ui.GetBtn.interactable);
+    }
+
+    [Fact]
     public void ThirdWinInARowOpensTheLuckySpinWhoseLandedRowMultipliesTheReward()
     {
         GamePlayerInfo.Instance.SuccessNum = 2;
@@ -134,6 +145,13 @@ public class ResultsTests : GameTest
         Assert.Equal(reward, ui.RewardNumText.text);
         ui.GetBtn.onClick.Invoke();
         Assert.Equal(reward, GamePlayerInfo.Instance.Gold);
+
+        var view = new GameObject("SlotView").AddComponent<SlorScrollView>(); // a started scroll view speeds up to its cap
+        var content = Prefabs.Child(view.gameObject, "Content", typeof(RectTransform)).GetComponent<RectTransform>();
+        typeof(ScrollRect).GetField("m_Content", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(view, content);
+        view.StartRotate(0, 5f, 100f, 400f, null);
+        UnityHost.Run(1f, 0.05f);
+        Assert.Equal(-90f, content.position.y, 0);
     }
 
     [Fact]
