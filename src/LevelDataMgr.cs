@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -75,7 +76,7 @@ public class LevelDataMgr
 
     private static Vector3 ReadVector(string[] values, int index)
     {
-        return new Vector3(float.Parse(values[index]), float.Parse(values[index + 1]), float.Parse(values[index + 2]));
+        return new Vector3(float.Parse(values[index], CultureInfo.InvariantCulture), float.Parse(values[index + 1], CultureInfo.InvariantCulture), float.Parse(values[index + 2], CultureInfo.InvariantCulture));
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using Random = UnityEngine.Random;
 using System.IO;//读写文件
@@ -137,10 +138,10 @@ public class RacketDataCsv
         Level = Int32.Parse(values[index++]);
         Type = Int32.Parse(values[index++]);
         MaxHp = Int32.Parse(values[index++]);
-        RecoveryInterval = Single.Parse(values[index++]);
-        Width = Single.Parse(values[index++]);
-        Speed = Single.Parse(values[index++]);
-        Length = Single.Parse(values[index++]);
+        RecoveryInterval = Single.Parse(values[index++], CultureInfo.InvariantCulture);
+        Width = Single.Parse(values[index++], CultureInfo.InvariantCulture);
+        Speed = Single.Parse(values[index++], CultureInfo.InvariantCulture);
+        Length = Single.Parse(values[index++], CultureInfo.InvariantCulture);
         Cost = values[index++];
     }
 

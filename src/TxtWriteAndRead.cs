@@ -93,7 +93,8 @@ public class TxtWriteAndRead
     public static void ReadTxtForth()
     {
         //这是一个StreamReader，其中ReadToEnd是一个很方便的方法
-        String r = new StreamReader(Application.dataPath + "/Json/MyTxtByFileInfo.txt").ReadToEnd();
+        String r;
+        using (StreamReader sr = new StreamReader(Application.dataPath + "/Json/MyTxtByFileInfo.txt")) r = sr.ReadToEnd();
     }
 
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Tables;
 
 namespace Tables
@@ -17,10 +18,10 @@ namespace Tables
             iconPath = tabledata[index++];
             modelPath = tabledata[index++];
             maxHp = int.Parse(tabledata[index++]);
-            recoveryInterval = float.Parse(tabledata[index++]);
-            speed = float.Parse(tabledata[index++]);
-            width = float.Parse(tabledata[index++]);
-            length = float.Parse(tabledata[index++]);
+            recoveryInterval = float.Parse(tabledata[index++], CultureInfo.InvariantCulture);
+            speed = float.Parse(tabledata[index++], CultureInfo.InvariantCulture);
+            width = float.Parse(tabledata[index++], CultureInfo.InvariantCulture);
+            length = float.Parse(tabledata[index++], CultureInfo.InvariantCulture);
         }
 
         public int itemID

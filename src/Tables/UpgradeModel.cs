@@ -1,3 +1,4 @@
+using System.Globalization;
 using Tables;
 
 namespace Tables
@@ -15,21 +16,20 @@ namespace Tables
             level = int.Parse(tabledata[index++]); 
             type = int.Parse(tabledata[index++]); 
             maxHp = int.Parse(tabledata[index++]); 
-            // The float columns use culture-dependent parsing; decimal points in the table must
-            // match the runtime culture.
-            recoveryInterval = float.Parse(tabledata[index++]); 
-            width = float.Parse(tabledata[index++]); 
-            speed = float.Parse(tabledata[index++]); 
-            length = float.Parse(tabledata[index++]); 
+            // The float columns are read culture-free: the table writes decimals with a point.
+            recoveryInterval = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
+            width = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
+            speed = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
+            length = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
             // Cost stays raw text; only it among the later columns is not parsed, so the four
             // display floats follow it.
             upgradeCost = tabledata[index++]; 
             // The display columns come after the cost column, not next to their matching runtime
             // values.
-            recoveryIntervalDisplay = float.Parse(tabledata[index++]); 
-            widthDisplay = float.Parse(tabledata[index++]); 
-            speedDisplay = float.Parse(tabledata[index++]); 
-            lengthDisplay = float.Parse(tabledata[index++]); 
+            recoveryIntervalDisplay = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
+            widthDisplay = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
+            speedDisplay = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
+            lengthDisplay = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
         }
 
         public int ID

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Tables;
 
 namespace Tables
@@ -11,9 +12,8 @@ namespace Tables
         {
             int index = 1;
             id = int.Parse(tabledata[index++]);
-            // float.Parse follows the current culture, so a comma-decimal locale can misread
-            // "0.5".
-            rate = float.Parse(tabledata[index++]); 
+            // The table writes decimals with a point, so they are read the same in every culture.
+            rate = float.Parse(tabledata[index++], CultureInfo.InvariantCulture); 
         }
 
         public int id
