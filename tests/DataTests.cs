@@ -122,17 +122,12 @@ public class DataTests : GameTest
         GameDataLoader.LoadAll();
         Assert.Equal(3, ModelManager.Instance.getModel<ItemModel>("Item", 3).mergeOrder);
 
-        var was = CultureInfo.CurrentCulture; // a comma-decimal device reads the tables' decimals the same
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            var tables = new ModelManager();
-            Assert.Equal(1.2f, tables.getModel<rateModel>("rate", 1).rate);
-            Assert.Equal(9.5f, tables.getModel<UpgradeModel>("Upgrade", 14).recoveryInterval);
-            Assert.Equal(9.5f, tables.getModel<UpgradeModel>("Upgrade", 14).recoveryIntervalDisplay);
-            Assert.Equal(9.75f, tables.getModel<ItemModel>("Item", 2).recoveryInterval);
-            Assert.Equal(9.5f, new RacketDataCsv(new[] { "14", "2", "2", "3", "9.5", "1", "1", "1", "100" }, 0).RecoveryInterval);
-        }
-        finally { CultureInfo.CurrentCulture = was; }
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a comma-decimal device reads the tables' decimals the same
+        var tables = new ModelManager();
+        Assert.Equal(1.2f, tables.getModel<rateModel>("rate", 1).rate);
+        Assert.Equal(9.5f, tables.getModel<UpgradeModel>("Upgrade", 14).recoveryInterval);
+        Assert.Equal(9.5f, tables.getModel<UpgradeModel>("Upgrade", 14).recoveryIntervalDisplay);
+        Assert.Equal(9.75f, tables.getModel<ItemModel>("Item", 2).recoveryInterval);
+        Assert.Equal(9.5f, new RacketDataCsv(new[] { "14", "2", "2", "3", "9.5", "1", "1", "1", "100" }, 0).RecoveryInterval);
     }
 }

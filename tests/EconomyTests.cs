@@ -103,18 +103,13 @@ public class EconomyTests : GameTest
     [Fact]
     public void SavedItemPositionsReadBackUnderACommaDecimalCulture()
     {
-        var was = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            Board("1");
-            SlotDataMgr.Instance.ItemList[0].position = new Vector3(-224.5f, 300.25f, 0);
-            SlotDataMgr.Instance.SaveItemPosList();
-            UnityHost.Reset(keepPersistentData: true);
-            Board();
-            Assert.Equal(new Vector3(-224.5f, 300.25f, 0), SlotDataMgr.Instance.ItemList[0].position);
-        }
-        finally { CultureInfo.CurrentCulture = was; }
+        Board("1");
+        SlotDataMgr.Instance.ItemList[0].position = new Vector3(-224.5f, 300.25f, 0);
+        SlotDataMgr.Instance.SaveItemPosList();
+        UnityHost.Reset(keepPersistentData: true);
+        Board();
+        Assert.Equal(new Vector3(-224.5f, 300.25f, 0), SlotDataMgr.Instance.ItemList[0].position);
     }
 
     [Fact]

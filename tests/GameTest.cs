@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -11,6 +12,7 @@ public abstract class GameTest : IDisposable
     protected readonly List<string> Log = new List<string>();
     protected bool ExceptionsExpected;
     readonly string serverUrl = GameHttps.Https.ServerUrl;
+    readonly CultureInfo culture = CultureInfo.CurrentCulture; // a test may play a device of another culture
     RankServerStandIn rankServer;
 
     protected GameTest()
@@ -24,6 +26,7 @@ public abstract class GameTest : IDisposable
         Console.SetOut(console);
         rankServer?.Stop();
         GameHttps.Https.ServerUrl = serverUrl;
+        CultureInfo.CurrentCulture = culture;
         UnityHost.Reset();
         string thrown = Log.Find(l => l.StartsWith("Exception: "));
         if (thrown != null && !ExceptionsExpected) throw new Exception("A game script threw: " + thrown);
